@@ -554,7 +554,7 @@ public class GlobalSet : MonoBehaviour {
 	
 	
 	//SE再生
-	public void playSE_system(AudioClip SEname, float onryou){	
+	public void playSE_system(AudioClip SEname, float onryou = 1f){	
 		// onryou is the volume scale passed to PlayOneShot; audioS is set in StartSetting, so this
 		// fails if called before Start.
 		audioS.PlayOneShot(SEname, onryou);

@@ -12,8 +12,7 @@ public class MSWtes : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        //for•‚ĞA”‚ª’[ÚŽw’è‚Å‚«‚é‚æ‚¤‚ÉAList‚Ì—p˜b‚Ì”‚ğ§Œä‚µ‚½
-        for (int i = 0; i <= 3 ; i++)
+        for (int i = 0; i < OutCom.Count; i++)
         {
             print( OutCom[i]);
         }

@@ -6,6 +6,17 @@ using Rewired;
 
 public class PCmotion : MonoBehaviour {
 
+	// モーションのfullPathHash (Animator.StringToHash("Base Layer.名前"))、KG_UpはmzLastControlと同じ値
+	public enum Motion {
+		KG_m1_05a = -1238762341,
+		KG_m2_04a = -393038070,
+		KG_m1_05b = 790670625,
+		KG_m2_04b = 1906042544,
+		KG_m1_05c = 1478991287,
+		KG_m2_04c = 110941734,
+		KG_Up = -1160630058
+	}
+
 	GlobalSet GlobalSetScript;
 	Param ParamScript;
 	GameObject message;

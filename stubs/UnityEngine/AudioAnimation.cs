@@ -1,0 +1,207 @@
+// Stand-in for the Unity engine's audio and animation: sources, clips, Animator and Animation keep their
+// state (clip, volume, playing, parameters, current state); nothing is heard or played back.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class AudioClip : Object
+	{
+		public float length { get; set; } = 1f;
+		public int samples { get { return (int)(length * frequency); } }
+		public int frequency { get; set; } = 44100;
+		public int channels { get; set; } = 2;
+	}
+
+	public class AudioSource : Behaviour
+	{
+		float startTime;
+		bool playing, paused;
+		public AudioClip clip { get; set; }
+		public float volume { get; set; } = 1f;
+		public float pitch { get; set; } = 1f;
+		public bool loop { get; set; }
+		public bool mute { get; set; }
+		public bool playOnAwake { get; set; } = true;
+		public float spatialBlend { get; set; }
+		public float panStereo { get; set; }
+		public float time { get { return playing ? Time.time - startTime : 0f; } set { startTime = Time.time - value; } }
+		/// <summary>A clip plays for its length unless it loops.</summary>
+		public bool isPlaying
+		{
+			get
+			{
+				if (playing && !paused && !loop && clip != null && Time.time - startTime >= clip.length / Mathf.Max(pitch, 0.01f)) playing = false;
+				return playing && !paused && enabled;
+			}
+		}
+		/// <summary>Host side: the clips given to PlayOneShot, for a test to read.</summary>
+		public readonly List<AudioClip> oneShots = new List<AudioClip>();
+		public void Play() { playing = clip != null; paused = false; startTime = Time.time; }
+		public void PlayDelayed(float delay) { Play(); startTime += delay; }
+		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
+		public void PlayOneShot(AudioClip c, float volumeScale) { if (c != null) oneShots.Add(c); }
+		public void Stop() { playing = false; paused = false; }
+		public void Pause() { paused = true; }
+		public void UnPause() { paused = false; }
+	}
+
+	public class AudioListener : Behaviour
+	{
+		public static float volume { get; set; } = 1f;
+		public static bool pause { get; set; }
+	}
+
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+
+	public class AnimationClip : Object
+	{
+		public float length { get; set; } = 1f;
+		public bool legacy { get; set; } = true;
+		public WrapMode wrapMode { get; set; }
+		public float frameRate { get; set; } = 60f;
+		List<AnimationEvent> events = new List<AnimationEvent>();
+		internal override void AfterClone() { events = new List<AnimationEvent>(events); }
+		public AnimationEvent[] GetEvents() { return events.ToArray(); }
+		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
+	}
+
+	/// <summary>An event on a clip: the host or a test sends functionName as the engine would.</summary>
+	public sealed class AnimationEvent
+	{
+		public string functionName { get; set; }
+		public float time { get; set; }
+		public int intParameter { get; set; }
+		public float floatParameter { get; set; }
+		public string stringParameter { get; set; }
+	}
+
+	public class AnimationState
+	{
+		public AnimationClip clip { get; internal set; }
+		public string name { get; internal set; }
+		public float speed { get; set; } = 1f;
+		public float time { get; set; }
+		public float normalizedTime { get; set; }
+		public float length { get { return clip != null ? clip.length : 0f; } }
+		public WrapMode wrapMode { get; set; }
+		public bool enabled { get; set; }
+		public float weight { get; set; } = 1f;
+	}
+
+	public enum PlayMode { StopSameLayer, StopAll }
+
+	/// <summary>Legacy Animation: keeps its clips and what plays; a clip plays for its length unless it loops.</summary>
+	public class Animation : Behaviour, IEnumerable
+	{
+		List<AnimationState> states = new List<AnimationState>();
+		AnimationState current;
+		float startedAt;
+		public AnimationClip clip { get; set; }
+		public bool playAutomatically { get; set; } = true;
+		public WrapMode wrapMode { get; set; }
+		internal override void AfterClone() { states = states.Select(s => new AnimationState { clip = s.clip, name = s.name }).ToList(); current = null; }
+
+		public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
+		public void AddClip(AnimationClip c, string newName)
+		{
+			if (c == null) return;
+			RemoveClip(newName);
+			states.Add(new AnimationState { clip = c, name = newName });
+		}
+		public void RemoveClip(string clipName) { states.RemoveAll(s => s.name == clipName); if (current != null && current.name == clipName) current = null; }
+		public void RemoveClip(AnimationClip c) { states.RemoveAll(s => s.clip == c); if (current != null && current.clip == c) current = null; }
+		/// <summary>Counts the default clip too, as Unity does.</summary>
+		public int GetClipCount() { return states.Count + (clip != null && !states.Any(s => s.clip == clip) ? 1 : 0); }
+		public bool Play() { return clip != null && Start(new AnimationState { clip = clip, name = clip.name }); }
+		public bool Play(PlayMode mode) { return Play(); }
+		public bool Play(string name) { AnimationState s = this[name]; if (s == null) { Debug.LogWarning("The animation state " + name + " could not be played because it couldn't be found!"); return false; } return Start(s); }
+		public bool Play(string name, PlayMode mode) { return Play(name); }
+		public void CrossFade(string name) { Play(name); }
+		public void CrossFade(string name, float fadeLength) { Play(name); }
+		public AnimationState PlayQueued(string name) { Play(name); return this[name]; }
+		bool Start(AnimationState s) { current = s; startedAt = Time.time; s.enabled = true; s.time = 0; return true; }
+		public void Stop() { current = null; }
+		public void Stop(string name) { if (current != null && current.name == name) current = null; }
+		public void Rewind() { startedAt = Time.time; }
+		public void Sample() { }
+		public bool isPlaying
+		{
+			get
+			{
+				if (current == null) return false;
+				WrapMode w = current.wrapMode != WrapMode.Default ? current.wrapMode : current.clip.wrapMode != WrapMode.Default ? current.clip.wrapMode : wrapMode;
+				if (w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever) return true;
+				if ((Time.time - startedAt) * Mathf.Max(current.speed, 0.0001f) >= current.clip.length) current = null;
+				return current != null;
+			}
+		}
+		public bool IsPlaying(string name) { return isPlaying && current.name == name; }
+		public IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
+	}
+
+	public struct AnimatorStateInfo
+	{
+		internal int hash, shortHash;
+		internal float normTime, len;
+		public int fullPathHash { get { return hash; } }
+		public int shortNameHash { get { return shortHash; } }
+		public int nameHash { get { return hash; } }
+		public float normalizedTime { get { return normTime; } }
+		public float length { get { return len; } }
+		public bool IsName(string name) { return Animator.StringToHash(name) == hash || Animator.StringToHash(name) == shortHash || Animator.StringToHash("Base Layer." + name) == hash; }
+	}
+
+	public class RuntimeAnimatorController : Object { }
+
+	/// <summary>Keeps parameters and a current state per layer; Play / CrossFade set it (no state machine runs).</summary>
+	public class Animator : Behaviour
+	{
+		Dictionary<string, object> parameters = new Dictionary<string, object>();
+		Dictionary<int, (string name, float since)> stateByLayer = new Dictionary<int, (string, float)>();
+		public float speed { get; set; } = 1f;
+		public bool applyRootMotion { get; set; }
+		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+		internal override void AfterClone() { parameters = new Dictionary<string, object>(parameters); stateByLayer = new Dictionary<int, (string, float)>(stateByLayer); }
+
+		public void SetInteger(string name, int value) { parameters[name] = value; }
+		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
+		public void SetFloat(string name, float value) { parameters[name] = value; }
+		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
+		public void SetBool(string name, bool value) { parameters[name] = value; }
+		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
+		public void SetTrigger(string name) { parameters[name] = "trigger"; }
+		public void ResetTrigger(string name) { parameters.Remove(name); }
+		/// <summary>Host side: whether a trigger was set and not reset.</summary>
+		public bool IsTriggerSet(string name) { return parameters.TryGetValue(name, out object v) && (v as string) == "trigger"; }
+
+		public void Play(string stateName) { Play(stateName, 0); }
+		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
+		public void Play(string stateName, int layer, float normalizedTime) { stateByLayer[layer < 0 ? 0 : layer] = (stateName, Time.time - normalizedTime); }
+		public void CrossFade(string stateName, float duration) { Play(stateName, 0); }
+		public void CrossFade(string stateName, float duration, int layer) { Play(stateName, layer); }
+		public void CrossFadeInFixedTime(string stateName, float duration) { Play(stateName, 0); }
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
+		{
+			if (!stateByLayer.TryGetValue(layer, out var s)) return new AnimatorStateInfo();
+			string full = s.name.Contains(".") ? s.name : (layer == 0 ? "Base Layer." : "Layer" + layer + ".") + s.name;
+			string shortName = s.name.Contains(".") ? s.name.Substring(s.name.LastIndexOf('.') + 1) : s.name;
+			return new AnimatorStateInfo { hash = StringToHash(full), shortHash = StringToHash(shortName), normTime = (Time.time - s.since) * speed, len = 1f };
+		}
+
+		/// <summary>CRC-32 of the name, as Unity's hash.</summary>
+		public static int StringToHash(string name)
+		{
+			uint crc = 0xFFFFFFFF;
+			foreach (byte b in Encoding.UTF8.GetBytes(name))
+			{
+				crc ^= b;
+				for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320u : crc >> 1;
+			}
+			return unchecked((int)~crc);
+		}
+	}
+}
