@@ -52,6 +52,18 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Makes an object a prefab: an asset outside the scene that Instantiate copies; it never wakes.</summary>
+		public static GameObject MakePrefab(GameObject go)
+		{
+			foreach (Transform t in go.transform.SelfAndDescendants())
+			{
+				Objects.Remove(t.gameObject);
+				deferred.Remove(t.gameObject);
+				t.gameObject.dontDestroy = true;
+			}
+			return go;
+		}
+
 		public static void Run(int frames) { for (int i = 0; i < frames; i++) Step(); }
 		public static void RunSeconds(float seconds) { Run(Mathf.CeilToInt(seconds / Time.captureDeltaTime)); }
 

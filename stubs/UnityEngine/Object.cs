@@ -120,11 +120,26 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			if (type == typeof(Transform)) return transform;
+			if (!(transform is RectTransform) && (typeof(UI.Graphic).IsAssignableFrom(type) || typeof(UI.Selectable).IsAssignableFrom(type) || type == typeof(Canvas) || type == typeof(RectTransform)))
+				UseRectTransform();
+			if (type == typeof(RectTransform)) return transform;
 			var c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
 			components.Add(c);
 			Engine.ComponentAdded(c);
 			return c;
+		}
+
+		/// <summary>A UI component turns the object's Transform into a RectTransform, as in Unity.</summary>
+		void UseRectTransform()
+		{
+			Transform old = transform;
+			var rt = new RectTransform { gameObject = this, localPosition = old.localPosition, localRotation = old.localRotation, localScale = old.localScale };
+			rt.parentField = old.parentField;
+			if (old.parentField != null) old.parentField.children[old.parentField.children.IndexOf(old)] = rt;
+			rt.children = old.children;
+			foreach (Transform c in rt.children) c.parentField = rt;
+			components[0] = rt;
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
