@@ -31,6 +31,7 @@ namespace Rewired
 		{
 			this.id = id;
 			Engine.FrameEnded += () => { down.Clear(); up.Clear(); };
+			Engine.Resetting += ReleaseAll;
 		}
 
 		public bool GetButton(string actionName) { return held.Contains(actionName); }

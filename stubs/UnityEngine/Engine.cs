@@ -23,6 +23,8 @@ namespace UnityEngine
 
 		/// <summary>Raised at the end of each frame (device stand-ins clear their one-frame states here).</summary>
 		public static event Action FrameEnded;
+		/// <summary>Raised by Reset (device stand-ins let go of everything here).</summary>
+		public static event Action Resetting;
 
 		/// <summary>Destroys every object and clears the loop, as a new run of the player.</summary>
 		public static void Reset()
@@ -33,7 +35,7 @@ namespace UnityEngine
 			Time.Reset();
 			SceneManagement.SceneManager.Reset();
 			Input.Reset();
-			FrameEnded?.Invoke();
+			Resetting?.Invoke();
 		}
 
 		/// <summary>Builds a scene's objects: Awake and OnEnable run once all of them stand, as at a scene load.</summary>
