@@ -9,7 +9,12 @@ public static class Program
 {
 	public static int Main()
 	{
-		Application.logMessageReceived += (message, trace, type) => Console.WriteLine(type + ": " + message + (type == LogType.Exception ? " " + trace?.Split((char)10)[0] : ""));
+		int errors = 0;
+		Application.logMessageReceived += (message, trace, type) =>
+		{
+			if (type == LogType.Error || type == LogType.Exception) errors++;
+			Console.WriteLine(type + ": " + message + (type == LogType.Exception ? " " + trace?.Split((char)10)[0] : ""));
+		};
 		SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine("scene loaded: " + scene.name);
 		SceneManager.SetActiveSceneName("Title");
 		Engine.BuildScene(Scenes.Title);
@@ -25,6 +30,7 @@ public static class Program
 		player.Release("CheckObject");
 		Engine.Run(2);
 		Console.WriteLine("active scene: " + SceneManager.GetActiveScene().name);
-		return 0;
+		Console.WriteLine("errors logged: " + errors);
+		return errors == 0 ? 0 : 1;
 	}
 }

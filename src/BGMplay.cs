@@ -37,9 +37,9 @@ public class BGMplay : MonoBehaviour {
 	}
 
 	IEnumerator BGMintroStart(string kyokumei1, string kyokumei2, int bangou, float Onryou){
-		// Cancels a BGMstop invoked on this object, so it cannot run while the new track is
+		// Cancels a BGMstop invoked on BGMloop, so it cannot run while the new track is
 		// loading.
-		CancelInvoke ("BGMstop");  //【曲の再生が止まらないバグ】
+		BGMloopScript.CancelInvoke ("BGMstop");  //【曲の再生が止まらないバグ】
 		onryou = Onryou;
 
 		audioS.Stop();

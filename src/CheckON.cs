@@ -2249,7 +2249,7 @@ public class CheckON : MonoBehaviour
 						boxKanim.SetTrigger("boxK_Idl_Go");
 
 						GlobalSetScript.joutaiList.Remove("2Fb_Counting");
-						eventSE2Script.playSE_EV("Stop", "SE_count", 0.59f);
+						eventSE2Script.EventSEstop();
 					}
 					else if(sceneName == "Scene")
                     {

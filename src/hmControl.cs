@@ -629,7 +629,7 @@ public class hmControl : MonoBehaviour
 			transform.GetChild(i).gameObject.SetActive(false);						// 非表示にし
 		}
 		transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);						// hmの大きさを調整し
-		PCmotionScript.gkHaniFlag = false;											// 被ダメ待機フラグを解除
+		PCmotionScript.hmHaniFlag = false;											// 被ダメ待機フラグを解除
 	}
 
 	// hmの効果音を再生

@@ -414,7 +414,7 @@ public class ksControl : MonoBehaviour {
                         {
                             ksAshiotoFrag = false;
                         }
-                        else if (hitKey.Length >= 7 && hitKey.Substring(3, 4) == PCmoveScript.bokoName.Substring(3, 4))
+                        else if (hitKey.Length >= 7 && PCmoveScript.bokoName.Length >= 7 && hitKey.Substring(3, 4) == PCmoveScript.bokoName.Substring(3, 4))
                         {
                             switch(PCmoveScript.bokoName)
                             {

@@ -74,7 +74,7 @@ public class ktControl : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		//森と洞窟は明るすぎるからちょっと暗く
-		if ( sceneName == "Scene_Mori" || sceneName == "Scene_Dou" ) {
+		if ( ( sceneName = SceneManager.GetActiveScene ().name ) == "Scene_Mori" || sceneName == "Scene_Dou" ) {
 			ktRend.sharedMaterial.SetColor ( "_Color" , new Color ( 0.8f , 0.8f , 0.8f , 1.0f ) );
 		}
 		//カラテンコシ子供↓

@@ -44,8 +44,15 @@ namespace Rewired
 		public void Press(string actionName) { if (held.Add(actionName)) down.Add(actionName); }
 		/// <summary>Host side: releases an action (Up for the next frame).</summary>
 		public void Release(string actionName) { if (held.Remove(actionName)) up.Add(actionName); }
-		/// <summary>Host side: sets an axis (a stick, the wheel or a key pair); 0 releases it.</summary>
-		public void SetAxis(string actionName, float value) { axes[actionName] = value; }
+		/// <summary>Host side: sets an axis (a stick, the wheel or a key pair); 0 releases it. As in Rewired, an axis
+		/// action is also a button, held while it is off zero.</summary>
+		public void SetAxis(string actionName, float value)
+		{
+			bool was = GetAxis(actionName) != 0;
+			axes[actionName] = value;
+			if (value != 0 && !was) Press(actionName);
+			else if (value == 0 && was) Release(actionName);
+		}
 		/// <summary>Host side: lets go of everything.</summary>
 		public void ReleaseAll() { held.Clear(); down.Clear(); up.Clear(); axes.Clear(); }
 	}

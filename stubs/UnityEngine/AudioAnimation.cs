@@ -38,7 +38,8 @@ namespace UnityEngine
 			}
 		}
 		/// <summary>Host side: the clips given to PlayOneShot, for a test to read.</summary>
-		public readonly List<AudioClip> oneShots = new List<AudioClip>();
+		public List<AudioClip> oneShots { get; private set; } = new List<AudioClip>();
+		internal override void AfterClone() { oneShots = new List<AudioClip>(); }
 		public void Play() { playing = clip != null; paused = false; startTime = Time.time; }
 		public void PlayDelayed(float delay) { Play(); startTime += delay; }
 		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }

@@ -181,9 +181,13 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				bool active = go.activeInHierarchy;
-				foreach (Transform t in go.transform.SelfAndDescendants().Reverse().ToList())
+				List<Transform> all = go.transform.SelfAndDescendants().Reverse().ToList();
+				// As in Unity, the whole hierarchy is still reachable while its OnDestroy messages run.
+				foreach (Transform t in all)
+					foreach (Component c in t.gameObject.components.ToList()) DestroyComponent(c, active && t.gameObject.activeInHierarchy, false);
+				foreach (Transform t in all)
 				{
-					foreach (Component c in t.gameObject.components.ToList()) DestroyComponent(c, active && t.gameObject.activeInHierarchy);
+					foreach (Component c in t.gameObject.components) c.destroyed = true;
 					t.gameObject.destroyed = true;
 					Objects.Remove(t.gameObject);
 				}
@@ -198,7 +202,7 @@ namespace UnityEngine
 			else obj.destroyed = true;
 		}
 
-		static void DestroyComponent(Component c, bool active)
+		static void DestroyComponent(Component c, bool active, bool mark = true)
 		{
 			if (c is MonoBehaviour b)
 			{
@@ -207,7 +211,7 @@ namespace UnityEngine
 				if (active && b.enabledField && b.awoken) Message(b, "OnDisable");
 				if (b.awoken) Message(b, "OnDestroy");
 			}
-			c.destroyed = true;
+			if (mark) c.destroyed = true;
 		}
 
 		/// <summary>Ends the scene: every object not kept by DontDestroyOnLoad is destroyed.</summary>

@@ -82,7 +82,8 @@ namespace UnityEngine
 			distance = tmin < 0 ? 0 : tmin;
 			Vector3 n = Vector3.zero; n[axis] = -Math.Sign(d[axis]);
 			normal = transform.TransformDirection(n).normalized;
-			return tmax >= Math.Max(tmin, 0);
+			// As in Unity, a ray that starts inside a collider does not detect it.
+			return tmin >= 0 && tmax >= tmin;
 		}
 	}
 
@@ -110,7 +111,7 @@ namespace UnityEngine
 			float t = -b - (float)Math.Sqrt(disc);
 			if (t < 0) t = -b + (float)Math.Sqrt(disc);
 			if (t < 0) return false;
-			if (q < 0) t = 0;
+			if (q < 0) return false;
 			distance = t;
 			normal = (ray.GetPoint(t) - c).normalized;
 			return true;

@@ -7,7 +7,9 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float deltaTime { get; private set; }
+		static float frameDeltaTime;
+		/// <summary>Inside FixedUpdate it is the fixed step, as in Unity.</summary>
+		public static float deltaTime { get { return inFixedTimeStep ? fixedDeltaTime : frameDeltaTime; } private set { frameDeltaTime = value; } }
 		public static float time { get; private set; }
 		public static float unscaledDeltaTime { get { return captureDeltaTime; } }
 		public static float unscaledTime { get; private set; }

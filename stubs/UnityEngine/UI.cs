@@ -168,7 +168,8 @@ namespace UnityEngine.SceneManagement
 			Time.levelStart = Time.time;
 			Engine.BuildScene(() => sceneLoaded?.Invoke(active, LoadSceneMode.Single));
 		}
-		internal static void Reset() { active = new Scene(); }
+		/// <summary>A new run of the player: no scene, and nobody listening for loads from the last run.</summary>
+		internal static void Reset() { active = new Scene(); sceneLoaded = null; sceneUnloaded = null; }
 	}
 }
 
