@@ -136,7 +136,7 @@ public class dbControl : MonoBehaviour
         PC = GameObject.Find("PC");
         PCmotionScript = PC.GetComponent<PCmotion>();
         PCmoveScript = PC.GetComponent<PCmove>();
-        ENanimator = DB.GetComponentInChildren<Animator>();
+        ENanimator = DB.GetComponentInChildren<Animator>(true);
         sceneName = SceneManager.GetActiveScene().name;
         // Only these three scenes assign dbSetScript, and the reset path uses it through dbHaichi.
         switch (sceneName)

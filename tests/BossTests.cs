@@ -27,7 +27,7 @@ public class BossTests : IDisposable
 	// ---- scene builders: the objects the boss scenes hold, by the names and paths the scripts look up ----
 
 	/// <summary>The ground far enough below that the player, who sinks without a physics solver, stays above it.</summary>
-	static void Floor(string name)
+	internal static void Floor(string name)
 	{
 		SetPropaty f = Scenes.Prop(name, null, "yuka", name);
 		f.GetComponent<BoxCollider>().size = new Vector3(400, 0.2f, 400);
@@ -37,7 +37,7 @@ public class BossTests : IDisposable
 	static GameObject Prefab(GameObject go) { return Engine.MakePrefab(go); }
 
 	/// <summary>A cutscene body: an Animation and eight child meshes (0-6 the body, 7 the anchor).</summary>
-	static GameObject BodyPrefab(string name, params Type[] extra)
+	internal static GameObject BodyPrefab(string name, params Type[] extra)
 	{
 		var go = new GameObject(name, new[] { typeof(Animation), typeof(Animator), typeof(AudioSource) }.Concat(extra).ToArray());
 		for (int i = 0; i < 8; i++) Scenes.Obj("mesh" + i, go.transform, typeof(SkinnedMeshRenderer));
@@ -56,7 +56,7 @@ public class BossTests : IDisposable
 	}
 
 	/// <summary>Builds a game scene each time it loads (PCsetUp with both player prefabs, kemuriMaker and the scene's objects).</summary>
-	static void OnLoad(string sceneName, Action build, bool player = true)
+	internal static void OnLoad(string sceneName, Action build, bool player = true)
 	{
 		SceneManager.sceneLoaded += (scene, mode) =>
 		{
@@ -69,11 +69,11 @@ public class BossTests : IDisposable
 		};
 	}
 
-	static void NonScene() { OnLoad("Scene_Non", () => Scenes.Obj("iroiroNon", null, typeof(iroiroNon)), false); }
+	internal static void NonScene() { OnLoad("Scene_Non", () => Scenes.Obj("iroiroNon", null, typeof(iroiroNon)), false); }
 
-	static GlobalSet Global => GameObject.Find("Global_Null").GetComponent<GlobalSet>();
-	static string MessageText => GameObject.Find("Canvas1/message").GetComponent<Text>().text;
-	static void Event(string objectName, string step) { GameObject.Find(objectName).SendMessage(step); }
+	internal static GlobalSet Global => GameObject.Find("Global_Null").GetComponent<GlobalSet>();
+	internal static string MessageText => GameObject.Find("Canvas1/message").GetComponent<Text>().text;
+	internal static void Event(string objectName, string step) { GameObject.Find(objectName).SendMessage(step); }
 
 	/// <summary>Scene_Mori with the serpent: mzFastSet's prefabs, mizuchiIN / mizuchiOut on camTempLegacy.</summary>
 	static void MoriBoss()

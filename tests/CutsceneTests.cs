@@ -303,7 +303,7 @@ public class CutsceneTests
 		{
 			GameObject cam = GameObject.Find("camTempLegacy");
 			MonoBehaviour script = (MonoBehaviour)cam.GetComponent(cutscene);
-			Watch(0.5f);
+			Watch(0.5f); // the player stands a moment: PCmove has sampled the floor under it
 			if (entry != "") cam.SendMessage(entry);
 			Watch(2f);
 			for (int t = 0; t < 200 && script.IsInvoking(); t++) Watch(1f);

@@ -122,7 +122,7 @@ public partial class EnemyTests
 	static Type[] With(params Type[] t) { return Walker.Concat(t).ToArray(); }
 
 	/// <summary>Loads the scene with its world and areas, with the story flags given, and lets the set-up run.</summary>
-	static void Load(string scene, Action build, params string[] flags)
+	internal static void Load(string scene, Action build, params string[] flags)
 	{
 		Scenes.Game(scene, build);
 		En.Global.joutaiList.AddRange(flags.Append("Tutorial_Fix"));

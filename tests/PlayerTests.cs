@@ -5,25 +5,26 @@ using Rewired;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
 
 /// <summary>Jobs 6-10: the player's body in the forest (PCmove, PCmotion, PCcollide, Param, syukan, bukiChange, wheelChange).</summary>
-public class PlayerTests
+public class PlayerTests : IDisposable
 {
-	readonly ITestOutputHelper output;
 	readonly List<string> log = new List<string>();
-	public PlayerTests(ITestOutputHelper output)
+	readonly Application.LogCallback onLog;
+	public PlayerTests()
 	{
-		this.output = output;
-		Application.logMessageReceived += (m, t, ty) => { if (ty == LogType.Exception) log.Add(m + " " + t); };
+		onLog = (m, t, ty) => { if (ty == LogType.Exception) log.Add(m + " " + t); };
+		Application.logMessageReceived += onLog;
 	}
+	public void Dispose() { Application.logMessageReceived -= onLog; }
 
 	static Player Pad => ReInput.players.GetPlayer(0);
 	static GameObject PC => GameObject.Find("PC");
 	static GlobalSet Global => GameObject.Find("Global_Null").GetComponent<GlobalSet>();
 	static AudioSource Steps => PC.transform.GetChild(8).GetComponent<AudioSource>();
 
-	/// <summary>A floor box of the forest whose top is at y = top (its SetPropaty: category, material).</summary>
+	/// <summary>A floor box with its SetPropaty (category, material). The floors lie a little below the player's feet:
+	/// the stand-in's controller has no solver to hold it on them, and the ray down finds them all the same.</summary>
 	static void Floor(string name, string category, string zaishitu, Vector3 center, Vector3 size)
 	{
 		SetPropaty p = Scenes.Prop(name, null, category, name);

@@ -255,7 +255,7 @@ public class SceneSetupTests
 		Assert.Equal(Vector3.zero, SceneKit.Pos("PointLight6"));
 	}
 
-	static void Dou()
+	internal static void Dou()
 	{
 		Transform dou = Scenes.Obj("Scene_Dou", null).transform;
 		SceneKit.Props(dou, "fusagiishi", "fusagiita", "kuzureishi", "kuzureita", "sabuta", "iwatobira", "simenawa_L");
