@@ -37,7 +37,7 @@ public class BossTests : IDisposable
 	static GameObject Prefab(GameObject go) { return Engine.MakePrefab(go); }
 
 	/// <summary>A cutscene body: an Animation and eight child meshes (0-6 the body, 7 the anchor).</summary>
-	internal static GameObject BodyPrefab(string name, params Type[] extra)
+	static GameObject BodyPrefab(string name, params Type[] extra)
 	{
 		var go = new GameObject(name, new[] { typeof(Animation), typeof(Animator), typeof(AudioSource) }.Concat(extra).ToArray());
 		for (int i = 0; i < 8; i++) Scenes.Obj("mesh" + i, go.transform, typeof(SkinnedMeshRenderer));
@@ -56,7 +56,7 @@ public class BossTests : IDisposable
 	}
 
 	/// <summary>Builds a game scene each time it loads (PCsetUp with both player prefabs, kemuriMaker and the scene's objects).</summary>
-	internal static void OnLoad(string sceneName, Action build, bool player = true)
+	static void OnLoad(string sceneName, Action build, bool player = true)
 	{
 		SceneManager.sceneLoaded += (scene, mode) =>
 		{

@@ -80,10 +80,12 @@ public class FinalBossTests : IDisposable
 		Transform ykkb = Scenes.Obj("Dou_ykkb", null).transform;
 		foreach (string k in new[] { "Dou_kabecol", "Dou_camkabe", "Dou_01", "Dou_02", "Dou_03", "Dou_04", "Dou_05", "Dou_06" }) Scenes.Obj(k, ykkb);
 		Scenes.Obj("PT_hono10", null);
+		Scenes.Obj("chushiten", null);
 		Transform dou = GameObject.Find("Scene_Dou").transform;
 		Scenes.Obj("sajiki", dou, typeof(MeshRenderer));
 		Scenes.Obj("tsuriishi", dou, typeof(Animation));
-		Scenes.Obj("escapeCam", Scenes.Obj("escapeCamOya", Scenes.Obj("SetCam_Dou", null).transform, typeof(Animator)).transform, typeof(Animation), typeof(escapeCamAE));
+		GameObject chaseCam = Scenes.Obj("escapeCam", Scenes.Obj("escapeCamOya", Scenes.Obj("SetCam_Dou", null).transform, typeof(Animator)).transform, typeof(Animation), typeof(escapeCamAE));
+		chaseCam.GetComponent<Animation>().clip = new AnimationClip { name = "escapeCam_oikake", length = 5 };
 		// The chase's start wall and the shrine's exit, which the player walks into (PCcollide).
 		Scenes.Prop("kabe_oikakeStart", null, "kabe", "kabe_oikakeStart").GetComponent<BoxCollider>().isTrigger = true;
 		Scenes.Prop("douDeguchi", Scenes.Obj("obj_Dou", null).transform, "kabe", "douDeguchi").gameObject.AddComponent<MeshCollider>();
@@ -197,7 +199,7 @@ public class FinalBossTests : IDisposable
 		{
 			Assert.Equal(1000, Global.EVcamfrag);
 			Assert.Equal(20, Global.NowPlayRT);
-			Assert.False(GameObject.Find("Dou_kabecol") != null);
+			Assert.Null(GameObject.Find("Dou_kabecol"));
 			Engine.RunSeconds(2.5f);
 			Assert.Equal("Book_LastBossIN LINE01 (en)", MessageText);
 			Engine.RunSeconds(4);
@@ -228,9 +230,9 @@ public class FinalBossTests : IDisposable
 			DefeatBoss();
 			Assert.DoesNotContain("BossBar_ON", Global.joutaiList);
 			Assert.True(Anim("mz").IsTriggerSet("mzGo_damage7") || Anim("mz").IsTriggerSet("mzGo_damage8"));
-			Engine.RunSeconds(1);
 			Assert.Equal(-6.1f, bar.position.y, 3);
 			Assert.Equal(1f, bar.localScale.x, 3);
+			Engine.RunSeconds(0.8f);
 			// 1.5 s after the death the escape takes over and records the clear.
 			Assert.Contains("Clear_Boss3", Global.joutaiList);
 			Assert.DoesNotContain("Battle_Boss3", Global.joutaiList);
@@ -240,4 +242,289 @@ public class FinalBossTests : IDisposable
 		}
 		finally { DumpLog(); }
 	}
+
+	// Job 38 (b): the boss's death hands over to the escape (escape.RTEV_escape1 with the flash attack's side): lines from
+	// Book_escape, rubble particles (PTparaL), then the chase: the start wall sets the pursuer going (escapeCamAE relays
+	// the camera's events), its speed follows the player's distance, and the shrine's exit leads through Scene_Non to
+	// the dawn scene of the ending.
+	[Fact]
+	public void EscapeChaseFromTheDeadBossToTheExit()
+	{
+		var loaded = new List<string>();
+		LoadLastBattle();
+		SceneManager.sceneLoaded += (s, m) => loaded.Add(s.name);
+		BossTests.NonScene();
+		try
+		{
+			Engine.Step();
+			Event("camTempLegacy", "RTEV_LastBossIN_End");
+			Engine.RunSeconds(1.1f);
+			DefeatBoss();
+			Engine.RunSeconds(0.8f);
+			Assert.Equal(21, Global.NowPlayRT);
+			Assert.Equal(1000, Global.EVcamfrag);
+			Assert.False(GameObject.Find("VS_BossCol_03") != null || GameObject.Find("Last_kabecol") != null);
+			Assert.True(GameObject.Find("Dou_kabecol").activeSelf);
+			Engine.RunSeconds(2.9f);
+			Assert.Equal("Book_escape LINE01 (en)", MessageText);
+			Assert.False(GameObject.Find("Scene_Dou/sajiki").GetComponent<MeshRenderer>().enabled);
+			Engine.RunSeconds(9);
+			Assert.Equal("Book_escape LINE03 (en)", MessageText);
+			Vector3[] rubble = { new Vector3(8.92f, -5.49f, 20f), new Vector3(11.4f, -6.81f, 24f), new Vector3(8.78f, -5.76f, 29.4f),
+				new Vector3(4.91f, -5.47f, 18.58f), new Vector3(2.44f, -4.64f, 22.73f) };
+			Assert.Contains(GameObject.Find("PT_ParaL1").transform.position, rubble);
+			Event("camTempLegacy", "RTEV_escape2");
+			Engine.RunSeconds(2);
+			Assert.Equal("BGM_sekasu1", GameObject.Find("BGM_Introer").GetComponent<AudioSource>().clip.name);
+			Event("camTempLegacy", "RTEV_escape3");
+			Assert.True(GameObject.Find("Scene_Dou/kuzureishi") != null && GameObject.Find("Scene_Dou/fusagiishi") == null);
+			Engine.RunSeconds(1);
+			Assert.Equal("Book_escape LINE04 (en)", MessageText);
+			Engine.RunSeconds(2.5f);
+			Event("camTempLegacy", "RTEV_escape4");
+			Engine.RunSeconds(1);
+			Assert.Equal("Book_escape LINE05 (en)", MessageText);
+			Engine.RunSeconds(2.5f);
+			Event("camTempLegacy", "RTEV_escape_End");
+			Engine.Step();
+			Assert.Null(GameObject.Find("PCRT"));
+			float yaw = GameObject.Find("Para_oya1").transform.eulerAngles.y;
+			Assert.InRange(yaw, 0f, 179f);
+			Engine.RunSeconds(2.1f);
+			GameObject pc = GameObject.Find("PC");
+			Assert.Equal(0, Global.EVcamfrag);
+			Assert.Equal(new Vector3(3.949f, -15.6f, 11.814f).x, pc.transform.position.x, 2);
+
+			// The chase: the start wall, the camera's events, the pursuer slowed by the player's distance.
+			pc.SendMessage("OnTriggerEnter", GameObject.Find("kabe_oikakeStart").GetComponent<Collider>());
+			Assert.Contains("escape_ON", Global.joutaiList);
+			Assert.True(Anim("mz").IsTriggerSet("go_mz_oikake"));
+			Event("SetCam_Dou/escapeCamOya/escapeCam", "oikake_Rev1");
+			Assert.True(GameObject.Find("SetCam_Dou/escapeCamOya/escapeCam").GetComponent<Animation>().isPlaying);
+			Event("SetCam_Dou/escapeCamOya/escapeCam", "oikake_Rev2");
+			Assert.NotNull(GameObject.Find("hikareDead_rot/hikareDead_rotM/PT_escape"));
+			Engine.Step();
+			float dist = Vector3.Distance(pc.transform.position, GameObject.Find("SetCam_Dou/escapeCamOya").transform.position);
+			Assert.Equal(1f - dist * 0.015f, Anim("SetCam_Dou/escapeCamOya").speed, 3);
+			Assert.Equal(1f - dist * 0.015f, Anim("mz").speed, 3);
+			Assert.Equal(0, pc.GetComponent<PCmotion>().ATfrag);
+
+			// The exit: a white fade, then Scene_Non opens the dawn scene (EVcamfrag 90).
+			pc.SendMessage("OnTriggerEnter", GameObject.Find("obj_Dou/douDeguchi").GetComponent<Collider>());
+			Assert.Equal(1, Global.EVcamfrag);
+			Engine.RunSeconds(2.1f);
+			Engine.Step();
+			Assert.Equal(new[] { "Scene_Non", "Yoake" }, loaded);
+			Assert.Contains("Clear_Boss3", Global.joutaiList);
+			SceneKit.NoExceptionsFrom("escape");
+			SceneKit.NoExceptionsFrom("PTpara");
+		}
+		finally { DumpLog(); }
+	}
+
+	/// <summary>Yoake, the dawn scene of the ending: the cast's bodies, the forest's water, the lights, and Ending with the
+	/// frog's set-up on camTempLegacy.</summary>
+	static void Yoake()
+	{
+		Scenes.Obj("kemuriMaker", null, typeof(EFkemuri)).GetComponent<EFkemuri>().ef_kemuri_prfb = Prefab(new GameObject("ef_kemuri", typeof(MeshRenderer)));
+		Double("PCRT");
+		foreach (string c in new[] { "siED", "jcED", "mnED", "roED", "ygED" }) Scenes.Obj(c, null, typeof(Animation));
+		Path(Scenes.Obj("glED", null, typeof(Animation)).transform, "girl/koshi/mune/ude_L");
+		GameObject mz = new GameObject("mzED", typeof(Animation));
+		Scenes.Obj("mz_body", mz.transform, typeof(SkinnedMeshRenderer));
+		Path(mz.transform, Head, typeof(AudioSource));
+		mz.AddComponent<mzEDrend>();
+		Scenes.Obj("ori", Scenes.Obj("Scene_Mori", null).transform, typeof(Animation));
+		Scenes.Obj("Directional_Light", null, typeof(Light));
+		foreach (string w in new[] { "taki1", "taki2", "kawa", "mori_enkei10" }) Scenes.Obj(w, null, typeof(MeshRenderer));
+		Scenes.Obj("PT_taki", null, typeof(AudioSource));
+		GameObject cam = Scenes.Obj("camTempLegacy", null, typeof(Animation), typeof(keSetUp));
+		cam.GetComponent<keSetUp>().keprfb = Frog();
+		Scenes.Obj("PointLight6", Scenes.Obj("EVcam01", cam.transform, typeof(Camera)).transform, typeof(Light));
+		cam.AddComponent<Ending>();
+	}
+
+	static string Shown => GameObject.Find("Canvas1/otherPanel").GetComponent<RawImage>().texture?.name;
+
+	// Job 38 (c): the ending in the dawn scene (Ending, lines from Book_Ending): the serpent's eyes go dark (mzEDrend), the
+	// staff roll and the flashback images follow, then the END mark, the closing image and one achievement by the
+	// run's flags (acv08 with neither NSC_Out/NDC_Out nor soutaiIDOU; acv05 with NSC_Out and soutaiIDOU), and the Back
+	// button.
+	[Fact]
+	public void EndingRollsTheCreditsAndUnlocksTheAchievementOfTheRun()
+	{
+		SteamUserStats.Clear();
+		SceneKit.Load("Yoake", new[] { "kaeru_ON", "Clear_Boss3" }, Yoake, 90, false);
+		SteamManager.Initialized = true;
+		try
+		{
+			Assert.Equal(1000, Global.EVcamfrag);
+			Assert.Equal("kata_L", GameObject.Find("ke").transform.parent.name);
+			Engine.RunSeconds(3.5f);
+			Assert.False(GameObject.Find("PCRT/woman/koshi/hara/mune/kata_L/ke/kaeru_model").GetComponent<SkinnedMeshRenderer>().enabled);
+			Material mzBody = GameObject.Find("mzED/mz_body").GetComponent<Renderer>().sharedMaterial;
+			Assert.Equal(new Color(0.4f, 0.4f, 0.4f), mzBody.GetColor("_EmissionColor"));
+			foreach (string step in new[] { "RTEV_Ending2", "RTEV_Ending3" }) { Event("camTempLegacy", step); Engine.RunSeconds(2); }
+			Assert.Equal(new Color(0, 0, 0), mzBody.GetColor("_EmissionColor"));
+			foreach (string step in new[] { "RTEV_Ending4", "RTEV_Ending5" }) { Event("camTempLegacy", step); Engine.RunSeconds(1); }
+			Assert.Equal("Book_Ending LINE01 (en)", MessageText);
+			for (int i = 6; i <= 16; i++) { Event("camTempLegacy", "RTEV_Ending" + i); Engine.RunSeconds(1); }
+			// The ending's dialogue (shots 12-15 run the longest) is done before shot 17 releases the book.
+			Engine.RunSeconds(30);
+			Event("camTempLegacy", "RTEV_Ending17");
+			Engine.Step();
+			Assert.Equal("staffroll_1_E", Shown);
+			Engine.RunSeconds(10);
+			Assert.Equal("staffroll_2_E", Shown);
+			for (int i = 18; i <= 26; i++) { Event("camTempLegacy", "RTEV_Ending" + i); Engine.RunSeconds(1); }
+			Engine.RunSeconds(15);
+			Event("camTempLegacy", "RTEV_Ending27");
+			Assert.Equal("flashBack_1_E", Shown);
+			Engine.RunSeconds(10);
+			Assert.Equal("flashBack_2_E", Shown);
+			Engine.RunSeconds(80);
+			Assert.Equal("ENDmark_E", Shown);
+			Assert.Empty(SteamUserStats.achievements);
+			Engine.RunSeconds(8);
+			Assert.Equal(300, Global.EVcamfrag);
+			Assert.Equal("flashBack_11_E", Shown);
+			Assert.Equal(new[] { "acv08" }, SteamUserStats.achievements);
+			Engine.RunSeconds(1);
+			Assert.True(GameObject.Find("Canvas1/Btn_Back").GetComponent<Image>().enabled);
+			Assert.True(GameObject.Find("GUI").transform.GetChild(74).gameObject.activeSelf);
+			SceneKit.NoExceptionsFrom("Ending");
+
+			// The opposite corner: NSC_Out shows the other closing image, and with soutaiIDOU the run earns acv05.
+			SteamUserStats.Clear();
+			SteamManager.Initialized = false;
+			SceneKit.Load("Yoake", new[] { "kaeru_ON", "Clear_Boss3", "NSC_Out", "soutaiIDOU" }, Yoake, 90, false);
+			SteamManager.Initialized = true;
+			Engine.RunSeconds(1.1f);
+			Event("camTempLegacy", "RTEV_Ending14");
+			Event("camTempLegacy", "RTEV_Ending27");
+			Engine.RunSeconds(9.8f * 9 + 9.5f);
+			Assert.Equal("flashBack_12_E", Shown);
+			Assert.Equal(new[] { "acv05" }, SteamUserStats.achievements);
+			SceneKit.NoExceptionsFrom("Ending");
+		}
+		finally { SteamManager.Initialized = false; SteamUserStats.Clear(); DumpLog(); }
+	}
+
+	/// <summary>Scene_Dou (SceneKit's shrine build) for the return fights: the frog, uoSet and skSet with their Rev prefabs,
+	/// the shrine's walls, and ushioniRev / suikoRev on the event camera, built last so they start after the sets.</summary>
+	static void DouRev()
+	{
+		SceneSetupTests.Dou();
+		BossTests.Floor("Dou_yuka12");
+		Scenes.Obj("chushiten", null);
+		GameObject.Find("cam_Main").transform.parent = GameObject.Find("Cam_oya").transform;
+		GameObject.Find("kemuriMaker").GetComponent<EFkemuri>().ef_kemuri_prfb = Prefab(new GameObject("ef_kemuri", typeof(MeshRenderer)));
+		var shibuki = Scenes.Obj("shibukiMaker", null, typeof(EFshibuki)).GetComponent<EFshibuki>();
+		shibuki.ef_shibuki1_prfb = Prefab(new GameObject("ef_shibuki1", typeof(MeshRenderer)));
+		shibuki.ef_shibuki2_prfb = Prefab(new GameObject("ef_shibuki2", typeof(MeshRenderer)));
+		Transform ykkb = Scenes.Obj("Dou_ykkb", null).transform;
+		foreach (string k in new[] { "Dou_kabecol", "Dou_camkabe", "Dou_01", "Dou_02", "Dou_03", "Dou_04", "Dou_05", "Dou_06" }) Scenes.Obj(k, ykkb);
+
+		GameObject world = GameObject.Find("Dou_World");
+		world.AddComponent<keSetUp>().keprfb = Frog();
+		// uo's body: meshes 0-4 (its model second), which the set hides and the return shows.
+		var uo = new GameObject("uo", typeof(Animator), typeof(AudioSource), typeof(CharacterController));
+		for (int i = 0; i < 5; i++) Scenes.Obj("uo_mesh" + i, uo.transform, typeof(SkinnedMeshRenderer));
+		var uoSet = world.AddComponent<uoSet>();
+		uoSet.uo_prfb = Prefab(uo);
+		uoSet.VS_BossCol_01Rev_prfb = Prefab(new GameObject("VS_BossCol_01Rev", typeof(MeshRenderer), typeof(MeshCollider)));
+		foreach (string f in new[] { "gengonUO", "boxF", "uoCamNull_1", "uoCamNull_1Rev", "uoDead_EVNull" })
+			Scenes.Set(uoSet, f + "_prfb", Prefab(new GameObject(f)));
+		// sk's body: child 0 the animated rotator; the Rev gate's first child its surface.
+		var sk = new GameObject("sk_Rev");
+		Scenes.Obj("skRot", sk.transform, typeof(Animator));
+		GameObject gate = new GameObject("VS_BossCol_02Rev", typeof(MeshCollider));
+		Scenes.Obj("VS_BossCol_02Revmhn", gate.transform, typeof(MeshRenderer));
+		var skSet = world.AddComponent<skSet>();
+		skSet.sk_Rev_prfb = Prefab(sk);
+		skSet.VS_BossCol_02Rev_prfb = Prefab(gate);
+		foreach (string f in new[] { "OyaHMN", "NullskPos", "PT_IchiAwa", "sk_boxB", "skCamNull_1", "skCamNull_1Rev", "skDead_EVNull" })
+			Scenes.Set(skSet, f + "_prfb", Prefab(new GameObject(f)));
+
+		UnityEngine.Object.DestroyImmediate(GameObject.Find("camTempLegacy"));
+		GameObject cam = Scenes.Obj("camTempLegacy", null, typeof(Animation));
+		Scenes.Obj("EVcam01", cam.transform, typeof(Camera));
+		cam.AddComponent<ushioniRev>().PCprfb = Prefab(Double("PCRT"));
+		cam.AddComponent<suikoRev>().PCprfb = Prefab(Double("PCRT"));
+	}
+
+	/// <summary>The return set-up's end (the cutscene's last event, or RTskip): one second later the fight is on.</summary>
+	static void EndReturnCutscene(string end, Vector3 pcAt)
+	{
+		Event("camTempLegacy", end);
+		Assert.Equal(pcAt, GameObject.Find("PC").transform.position);
+		Engine.RunSeconds(1.1f);
+		Assert.Null(GameObject.Find("PCRT"));
+		Assert.Equal(-5.45f, GameObject.Find("bar_boss").transform.position.y, 3);
+		Assert.Contains("BossBar_ON", Global.joutaiList);
+		Assert.Equal(0, Global.EVcamfrag);
+		Engine.RunSeconds(2);
+		Assert.Equal("BGM_galaxy1", GameObject.Find("BGM_Introer").GetComponent<AudioSource>().clip.name);
+	}
+
+	// Job 36 (return): in the shrine, the mirror lighting the first jewel socket brings uo back (iroiroDou → ushioniRev):
+	// the fight flag is set, uo is spawned again by its set and shown, and the cutscene's end raises the boss bar.
+	[Fact]
+	public void UoReturnsWhenTheFirstJewelIsLit()
+	{
+		LoadDou(new[] { "Tutorial_Fix", "kaeru_ON" });
+		try
+		{
+			Engine.Step();
+			Assert.Null(GameObject.Find("uo"));
+			GameObject.Find("db_hougyoku1").SendMessage("OnTriggerEnter", GameObject.Find("ef_kagami").GetComponent<Collider>());
+			Assert.Contains("gyokuOK1", Global.joutaiList);
+			Engine.RunSeconds(1.6f);
+			Assert.Equal(1000, Global.EVcamfrag);
+			Assert.Equal(15, Global.NowPlayRT);
+			Assert.Contains("Battle_Boss1", Global.joutaiList);
+			GameObject uo = GameObject.Find("uo");
+			Assert.True(uo.transform.GetChild(1).gameObject.activeSelf);
+			Assert.Equal(0f, GameObject.Find("VS_BossCol_01").GetComponent<Renderer>().sharedMaterial.color.a, 3);
+			Assert.Null(GameObject.Find("Dou_ykkb/Dou_kabecol"));
+			Engine.RunSeconds(9.9f);
+			Assert.Equal(1f, GameObject.Find("VS_BossCol_01").GetComponent<Renderer>().sharedMaterial.color.a, 3);
+			EndReturnCutscene("RTEV_ushioniRev_End", new Vector3(63.56f, -15.65f, -14f));
+			Assert.Equal(new Vector3(58f, -15.5f, -14.1f), uo.transform.position);
+			Assert.True(GameObject.Find("VS_BossCol_01").GetComponent<MeshCollider>().enabled);
+			SceneKit.NoExceptionsFrom("ushioniRev");
+			SceneKit.NoExceptionsFrom("iroiroDou");
+		}
+		finally { DumpLog(); }
+	}
+
+	// Job 37 (return): arriving in the shrine with Battle_Boss2 (from the lid, EVcamfrag 86) starts sk's return
+	// (suikoRev.Start): sk is spawned by its set and shown, its splash events run, and the end raises the boss bar.
+	[Fact]
+	public void SkReturnsWhenTheShrineOpensOnTheFight()
+	{
+		LoadDou(new[] { "Tutorial_Fix", "kaeru_ON", "Battle_Boss2" }, 86);
+		try
+		{
+			Assert.Equal(1000, Global.EVcamfrag);
+			Assert.Equal(17, Global.NowPlayRT);
+			GameObject sk = GameObject.Find("sk");
+			Assert.True(sk.transform.GetChild(0).gameObject.activeSelf);
+			Assert.True(Anim("sk/skRot").IsTriggerSet("go_sk_RT_suikoRev1"));
+			Assert.Null(GameObject.Find("kabe_iwatomae"));
+			Engine.RunSeconds(2.1f);
+			Assert.NotNull(GameObject.Find("skRT_shibuki1"));
+			Event("camTempLegacy", "RTEV_suikoRev2");
+			Assert.Equal(new Vector3(44.9f, -19.812f, 30.44f), sk.transform.position);
+			Assert.NotNull(GameObject.Find("skRT_shibuki2"));
+			Engine.RunSeconds(6);
+			EndReturnCutscene("RTEV_suikoRev_End", new Vector3(45.61f, -19.52f, 23.28f));
+			Assert.Equal(new Vector3(43f, -20.012f, 27.69f), sk.transform.position);
+			Assert.True(GameObject.Find("VS_BossCol_02").GetComponent<MeshCollider>().enabled);
+			SceneKit.NoExceptionsFrom("suikoRev");
+		}
+		finally { DumpLog(); }
+	}
+
+	static void LoadDou(string[] flags, int evcam = 0) { SceneKit.Load("Scene_Dou", flags, DouRev, evcam); }
 }

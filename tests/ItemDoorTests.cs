@@ -11,7 +11,7 @@ public class ItemDoorTests
 	readonly ITestOutputHelper output;
 	public ItemDoorTests(ITestOutputHelper output) { this.output = output; }
 
-	static readonly Vector3 Slot0 = new Vector3(-91.97f, -1.14f, 0);
+	internal static readonly Vector3 Slot0 = new Vector3(-91.97f, -1.14f, 0);
 
 	/// <summary>Examines an item in reach, reads its line and answers Yes to "Take it?"; the pickup ends 1.33 s later.</summary>
 	internal static void Take(SetPropaty item)
@@ -25,7 +25,7 @@ public class ItemDoorTests
 	}
 
 	/// <summary>The GUI camera frames the inventory window, whose slots lie at x -92..-91, y -1..-4 (CheckON.inWindow).</summary>
-	static Camera GuiCamera()
+	internal static Camera GuiCamera()
 	{
 		GameObject cam = GameObject.Find("GUI/GUI_Camera");
 		cam.transform.position = new Vector3(-85f, -2.65f, -10f);

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Rewired;
 using UnityEngine;
+using UnityEngine.PostProcessing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -50,6 +51,14 @@ public class TutorialTests
 		// The bomb's blast collider, a player weapon like the slash and the mirror.
 		Scenes.Set(Scenes.Obj("ef_bomb1", GameObject.Find("ef_bomb").transform, typeof(SphereCollider), typeof(SetPropaty)).GetComponent<SetPropaty>(), "Category", "jingi");
 		SceneKit.Floor("Mori_yuka00");
+		// The event camera takes over while the mentor talks (EVcamfrag 1000), by its forest camera switcher.
+		GameObject ev = GameObject.Find("EVcam01");
+		foreach (System.Type c in new[] { typeof(AudioListener), typeof(Pixelate), typeof(PostProcessingBehaviour), typeof(CamSwapMori) }) ev.AddComponent(c);
+		ev.GetComponent<PostProcessingBehaviour>().profile = ScriptableObject.CreateInstance<PostProcessingProfile>();
+		Scenes.Obj("chushiten", null);
+		Scenes.Obj("shinescoPanel", null, typeof(RawImage));
+		Scenes.Obj("filmLine_L", null).transform.position = new Vector3(-5, -3.21f, 0);
+		Scenes.Obj("filmLine_R", null).transform.position = new Vector3(5, -3.21f, 0);
 	}
 
 	readonly List<string> shown = new List<string>();
@@ -100,13 +109,13 @@ public class TutorialTests
 		cam.SendMessage("RTEV_Tutorial2");
 		Watch(2.5f);
 		cam.SendMessage("RTEV_Tutorial3");
-		Watch(11f);
+		Watch(12f);
 		Assert.Equal(Enumerable.Range(1, 5).Select(Line), shown);
 		Assert.Equal("manual_idou_E", Panel());
 		Confirm();
 
 		Hit("mato_1", "ef_slash");
-		Watch(1.1f);
+		Watch(1.7f);
 		Assert.False(SceneKit.Exists("Gmato_1") || SceneKit.Exists("Particle_mato1"));
 		Assert.Equal(Line(6), shown.Last());
 		Watch(28.5f);
@@ -115,11 +124,13 @@ public class TutorialTests
 		Assert.Equal("manual_jingi_E", Panel());
 		Confirm();
 
+		// A hit is taken down a second later (a second hit within it would act on the newer target only).
 		Hit("mato_2", "ef_kagami");
-		Hit("mato_3", "ef_bomb1");
 		Assert.Contains(GameObject.Find("mato_2").GetComponent<AudioSource>().oneShots, c => c.name == "SE_KGhit");
+		Watch(1.2f);
+		Hit("mato_3", "ef_bomb1");
 		Assert.Contains(GameObject.Find("mato_3").GetComponent<AudioSource>().oneShots, c => c.name == "SE_MThit");
-		Watch(10.5f);
+		Watch(12f);
 		Assert.False(SceneKit.Exists("Gmato_2") || SceneKit.Exists("Gmato_3"));
 		Assert.Equal(new[] { Line(14), Line(15) }, shown.Skip(11));
 		Assert.Equal("manual_guard_E", Panel());
@@ -128,7 +139,7 @@ public class TutorialTests
 		// The player has picked up the wooden memo and walks up to the mentor.
 		g.itemUDList.Add(new List<string> { "item", "mokkan_6", "icon_mokkan" });
 		GameObject.Find("PC").transform.position = new Vector3(0f, -1.337f, -5.5f);
-		Watch(11.5f);
+		Watch(12.5f);
 		Assert.Equal(new[] { Line(23), Line(24) }, shown.Skip(13));
 		Assert.Equal("manual_item_E", Panel());
 		Confirm();
@@ -139,5 +150,39 @@ public class TutorialTests
 		Assert.Equal("Scene_Non", SceneManager.GetActiveScene().name);
 		SceneKit.NoExceptionsFrom("Tutorial");
 		SceneKit.NoExceptionsFrom("matoCollide");
+	}
+
+	// Job 41: while the opening is still to play (OpeningRT) the training is not staged and the skip icon does
+	// nothing; once it has played, the skip icon (RTskip on skipUI_Tutorial, NowPlayRT 14) ends the training at
+	// once through Tutorial_Fixed, with the damage-manual flag beside the training's own.
+	[Fact]
+	public void TrainingWaitsForTheOpeningAndTheSkipIconEndsIt()
+	{
+		GlobalSet g = SceneKit.Load("Scene_Mori", new[] { "OpeningRT" }, Training);
+		RTskip skip = GameObject.Find("GUI/skipUI_Tutorial").GetComponent<RTskip>();
+		Watch(4f);
+		skip.SendMessage("OnMouseDown");
+		Watch(1f);
+		Assert.Equal(0, g.NowPlayRT);
+		Assert.Empty(shown);
+		Assert.False(SceneKit.Exists("siRT") || SceneKit.Exists("Gmato_1") || g.joutaiList.Contains("crickCanNot") || g.joutaiList.Contains("Tutorial_Fix"));
+		Assert.False(GameObject.Find("mato_4").GetComponent<MeshCollider>().enabled);
+		Assert.Equal("Scene_Mori", SceneManager.GetActiveScene().name);
+
+		g = SceneKit.Load("Scene_Mori", new string[0], Training);
+		skip = GameObject.Find("GUI/skipUI_Tutorial").GetComponent<RTskip>();
+		Watch(4f);
+		Assert.Equal(-91.45f, skip.transform.position.x, 3);
+		skip.SendMessage("OnMouseDown");
+		Engine.Step();
+		Assert.Equal(-86.76f, skip.transform.position.x, 3);
+		Assert.Equal(string.Empty, GameObject.Find("Canvas1/message").GetComponent<Text>().text);
+		Assert.Equal(0, g.NowPlayRT);
+		foreach (string flag in new[] { "DamageManual_Fix", "Tutorial_Fix", "Battle_Boss0", "mokkanGet_6" }) Assert.Contains(flag, g.joutaiList);
+		Assert.DoesNotContain("crickCanNot", g.joutaiList);
+		Assert.Equal("mokkan_6", g.itemUDList.Single()[1]);
+		Assert.Equal(62, g.EVcamfrag);
+		Assert.Equal("Scene_Non", SceneManager.GetActiveScene().name);
+		SceneKit.NoExceptionsFrom("Tutorial");
 	}
 }
