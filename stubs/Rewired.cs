@@ -8,17 +8,15 @@ namespace Rewired
 	public static class ReInput
 	{
 		public static readonly PlayerHelper players = new PlayerHelper();
-		public static bool isReady { get { return true; } }
 
 		public sealed class PlayerHelper
 		{
 			readonly Dictionary<int, Player> list = new Dictionary<int, Player>();
 			public Player GetPlayer(int playerId)
 			{
-				if (!list.TryGetValue(playerId, out Player p)) list[playerId] = p = new Player(playerId);
+				if (!list.TryGetValue(playerId, out Player p)) list[playerId] = p = new Player();
 				return p;
 			}
-			public int playerCount { get { return list.Count; } }
 		}
 	}
 
@@ -26,10 +24,8 @@ namespace Rewired
 	{
 		readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
 		readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		public int id { get; private set; }
-		internal Player(int id)
+		internal Player()
 		{
-			this.id = id;
 			Engine.FrameEnded += () => { down.Clear(); up.Clear(); };
 			Engine.Resetting += ReleaseAll;
 		}
@@ -38,7 +34,6 @@ namespace Rewired
 		public bool GetButtonDown(string actionName) { return down.Contains(actionName); }
 		public bool GetButtonUp(string actionName) { return up.Contains(actionName); }
 		public float GetAxis(string actionName) { return axes.TryGetValue(actionName, out float v) ? v : 0f; }
-		public float GetAxisRaw(string actionName) { return GetAxis(actionName); }
 
 		/// <summary>Host side: presses an action (held until Release; Down for the next frame).</summary>
 		public void Press(string actionName) { if (held.Add(actionName)) down.Add(actionName); }
@@ -57,13 +52,7 @@ namespace Rewired
 		public void ReleaseAll() { held.Clear(); down.Clear(); up.Clear(); axes.Clear(); }
 	}
 
-	public interface IControllerTemplate
-	{
-		string name { get; }
-	}
+	public interface IControllerTemplate { }
 
-	public interface IControllerTemplateAxis
-	{
-		float value { get; }
-	}
+	public interface IControllerTemplateAxis { }
 }

@@ -7,12 +7,13 @@ using UnityEngine.UI;
 using Xunit;
 using Xunit.Abstractions;
 
-public class BossTests : IDisposable
+/// <summary>The boss test classes' log: the errors and exceptions the game logs during a test, written to its output by DumpLog.</summary>
+public abstract class LoggedTests : IDisposable
 {
 	readonly List<string> log = new List<string>();
 	readonly ITestOutputHelper output;
 
-	public BossTests(ITestOutputHelper output)
+	protected LoggedTests(ITestOutputHelper output)
 	{
 		this.output = output;
 		Application.logMessageReceived += Log;
@@ -22,7 +23,12 @@ public class BossTests : IDisposable
 
 	void Log(string message, string trace, LogType type) { if (type != LogType.Log) log.Add(type + ": " + message + " " + trace); }
 
-	void DumpLog() { foreach (string l in log) output.WriteLine(l); }
+	protected void DumpLog() { foreach (string l in log) output.WriteLine(l); }
+}
+
+public class BossTests : LoggedTests
+{
+	public BossTests(ITestOutputHelper output) : base(output) { }
 
 	// ---- scene builders: the objects the boss scenes hold, by the names and paths the scripts look up ----
 
@@ -74,6 +80,16 @@ public class BossTests : IDisposable
 	internal static GlobalSet Global => GameObject.Find("Global_Null").GetComponent<GlobalSet>();
 	internal static string MessageText => GameObject.Find("Canvas1/message").GetComponent<Text>().text;
 	internal static void Event(string objectName, string step) { GameObject.Find(objectName).SendMessage(step); }
+
+	/// <summary>The boss bar raised for the fight (in its place, BossBar_ON) with the player back in control; returns the bar.</summary>
+	internal static Transform BossBarRaised()
+	{
+		Transform bar = GameObject.Find("bar_boss").transform;
+		Assert.Equal(-5.45f, bar.position.y, 3);
+		Assert.Contains("BossBar_ON", Global.joutaiList);
+		Assert.Equal(0, Global.EVcamfrag);
+		return bar;
+	}
 
 	/// <summary>Scene_Mori with the serpent: mzFastSet's prefabs, mizuchiIN / mizuchiOut on camTempLegacy.</summary>
 	static void MoriBoss()
@@ -157,10 +173,7 @@ public class BossTests : IDisposable
 
 			// Back in the forest with the intro seen: the fight is set up with the boss bar raised.
 			Engine.RunSeconds(4.5f);
-			Transform bar = GameObject.Find("bar_boss").transform;
-			Assert.Equal(-5.45f, bar.position.y, 3);
-			Assert.Contains("BossBar_ON", Global.joutaiList);
-			Assert.Equal(0, Global.EVcamfrag);
+			Transform bar = BossBarRaised();
 			GameObject pc = GameObject.Find("PC");
 			GameObject colMz = GameObject.Find("col_mz");
 
@@ -230,6 +243,21 @@ public class BossTests : IDisposable
 		finally { DumpLog(); }
 	}
 
+	/// <summary>Starts in the outer grounds ("Scene", built by build) with the fight's flag; returns the scenes loaded from
+	/// then on, Scene_Non built on its load.</summary>
+	static List<string> LoadOuterBattle(string battle, Action build)
+	{
+		var loaded = new List<string>();
+		Scenes.Game("Scene", () =>
+		{
+			Global.joutaiList.AddRange(new[] { "Tutorial_Fix", battle });
+			build();
+		});
+		SceneManager.sceneLoaded += (s, m) => loaded.Add(s.name);
+		NonScene();
+		return loaded;
+	}
+
 	/// <summary>Scene ("Scene") with uo: uoSet's prefabs, ushioniIN on camTempLegacy, the boss wall and the fence ykkb.</summary>
 	static void OutBoss()
 	{
@@ -275,14 +303,7 @@ public class BossTests : IDisposable
 	[Fact]
 	public void Boss1IntroFromTheWallAndFightClearUo()
 	{
-		var loaded = new List<string>();
-		Scenes.Game("Scene", () =>
-		{
-			Global.joutaiList.AddRange(new[] { "Tutorial_Fix", "Battle_Boss1" });
-			OutBoss();
-		});
-		SceneManager.sceneLoaded += (s, m) => loaded.Add(s.name);
-		NonScene();
+		var loaded = LoadOuterBattle("Battle_Boss1", OutBoss);
 		try
 		{
 			Engine.Run(3);
@@ -296,10 +317,7 @@ public class BossTests : IDisposable
 			Engine.RunSeconds(2);
 			Event("camTempLegacy", "RTEV_ushioniIN_End");
 			Engine.RunSeconds(1.1f);
-			Transform bar = GameObject.Find("bar_boss").transform;
-			Assert.Equal(-5.45f, bar.position.y, 3);
-			Assert.Contains("BossBar_ON", Global.joutaiList);
-			Assert.Equal(0, Global.EVcamfrag);
+			Transform bar = BossBarRaised();
 			Engine.RunSeconds(4);
 
 			Collider slash = GameObject.Find("ef_slash").GetComponent<Collider>();
@@ -379,14 +397,7 @@ public class BossTests : IDisposable
 	[Fact]
 	public void Boss2IntroFromTheWallAndFightClearSk()
 	{
-		var loaded = new List<string>();
-		Scenes.Game("Scene", () =>
-		{
-			Global.joutaiList.AddRange(new[] { "Tutorial_Fix", "Battle_Boss2" });
-			SeaBoss();
-		});
-		SceneManager.sceneLoaded += (s, m) => loaded.Add(s.name);
-		NonScene();
+		var loaded = LoadOuterBattle("Battle_Boss2", SeaBoss);
 		try
 		{
 			Engine.Run(3);
@@ -398,10 +409,7 @@ public class BossTests : IDisposable
 			Engine.RunSeconds(5);
 			Event("camTempLegacy", "RTEV_suikoIN_End");
 			Engine.RunSeconds(1.1f);
-			Transform bar = GameObject.Find("bar_boss").transform;
-			Assert.Equal(-5.45f, bar.position.y, 3);
-			Assert.Contains("BossBar_ON", Global.joutaiList);
-			Assert.Equal(0, Global.EVcamfrag);
+			Transform bar = BossBarRaised();
 			Engine.RunSeconds(4);
 
 			Collider slash = GameObject.Find("ef_slash").GetComponent<Collider>();

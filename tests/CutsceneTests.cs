@@ -275,6 +275,17 @@ public class CutsceneTests
 		foreach (string l in log) output.WriteLine(l);
 	}
 
+	/// <summary>A cutscene's end state, played through or skipped: none running, the player's parts 0-5 shown again (6 hidden),
+	/// the story flag (if any), the scene it hands over to, and nothing logged.</summary>
+	void AssertEndState(GlobalSet global, string flag, string next)
+	{
+		Assert.Equal(0, global.NowPlayRT);
+		Assert.Equal(new[] { true, true, true, true, true, true, false }, lastParts);
+		if (flag != null) Assert.Contains(flag, global.joutaiList);
+		Assert.Equal(next, SceneManager.GetActiveScene().name);
+		Assert.Empty(log);
+	}
+
 	// Job 39: each cutscene from its entry (sent on camTempLegacy as its caller sends it, or its own Start), through
 	// the clip events in order, to its end: the line in the player's language, NowPlayRT while it runs, then the
 	// player's parts 0-5 shown again (6 hidden), the story flag and the scene it hands over to.
@@ -328,11 +339,7 @@ public class CutsceneTests
 
 			if (line != null) Assert.Contains(line, shown);
 			Assert.Contains(playRT, nowPlayRT);
-			Assert.Equal(0, global.NowPlayRT);
-			Assert.Equal(new[] { true, true, true, true, true, true, false }, lastParts);
-			if (flag != null) Assert.Contains(flag, global.joutaiList);
-			Assert.Equal(next, SceneManager.GetActiveScene().name);
-			Assert.Empty(log);
+			AssertEndState(global, flag, next);
 		}
 		finally { End(); }
 	}
@@ -372,11 +379,7 @@ public class CutsceneTests
 			if (pad) skip.OnMouseGawari(); else skip.SendMessage("OnMouseDown");
 			Watch(3f);
 
-			Assert.Equal(0, global.NowPlayRT);
-			Assert.Equal(new[] { true, true, true, true, true, true, false }, lastParts);
-			if (flag != null) Assert.Contains(flag, global.joutaiList);
-			Assert.Equal(next, SceneManager.GetActiveScene().name);
-			Assert.Empty(log);
+			AssertEndState(global, flag, next);
 		}
 		finally { End(); }
 	}

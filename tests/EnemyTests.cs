@@ -87,6 +87,17 @@ static class En
 		trigger.SendMessage("OnTriggerStay", GameObject.Find(weapon).GetComponent<Collider>());
 	}
 
+	/// <summary>Two slashes in an enemy's trigger: the first hurts it (family + "GoDamage"), the second, after the guard
+	/// time, kills it (family + "GoDead").</summary>
+	public static void SlashTwice(GameObject trigger, Animator animator, string family, float guard)
+	{
+		Hit(trigger);
+		Assert.True(animator.IsTriggerSet(family + "GoDamage"));
+		Engine.RunSeconds(guard);
+		Hit(trigger);
+		Assert.True(animator.IsTriggerSet(family + "GoDead"));
+	}
+
 	/// <summary>Shown: the model child (by index) is on and the root has its size; gone: the model is off and the root has none.</summary>
 	public static bool Shown(GameObject enemy, int model = 1) { return enemy.transform.GetChild(model).gameObject.activeSelf && enemy.transform.localScale == Vector3.one; }
 	public static bool Gone(GameObject enemy, int model = 1) { return !enemy.transform.GetChild(model).gameObject.activeSelf && enemy.transform.localScale == Vector3.zero; }
@@ -164,12 +175,7 @@ public partial class EnemyTests
 		Assert.True(En.Until(() => !weapon.enabled, 1));
 		Assert.Equal(Vector3.zero, weapon.transform.localScale);
 
-		GameObject col = gk1.transform.Find("col_gk").gameObject;
-		En.Hit(col);
-		Assert.True(gk1.GetComponent<Animator>().IsTriggerSet("gkGoDamage"));
-		Engine.RunSeconds(0.7f);
-		En.Hit(col);
-		Assert.True(gk1.GetComponent<Animator>().IsTriggerSet("gkGoDead"));
+		En.SlashTwice(gk1.transform.Find("col_gk").gameObject, gk1.GetComponent<Animator>(), "gk", 0.7f);
 		Assert.Contains("SE_dead_gk", En.Sounds(gk1));
 		gk1.SendMessage("ENdeadAfter");
 		Assert.True(En.Gone(gk1));

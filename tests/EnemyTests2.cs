@@ -45,12 +45,7 @@ public partial class EnemyTests
 		Vector3 toPC = En.PC.transform.position - KT.transform.position;
 		Assert.True(Vector3.Angle(KT.transform.forward, new Vector3(toPC.x, 0, toPC.z)) < 5, "facing the player");
 
-		GameObject col = KT.transform.Find("col_kt").gameObject;
-		En.Hit(col);
-		Assert.True(KT.GetComponent<Animator>().IsTriggerSet("ktGoDamage"));
-		Engine.RunSeconds(1.2f);
-		En.Hit(col);
-		Assert.True(KT.GetComponent<Animator>().IsTriggerSet("ktGoDead"));
+		En.SlashTwice(KT.transform.Find("col_kt").gameObject, KT.GetComponent<Animator>(), "kt", 1.2f);
 		KT.SendMessage("deadAfter_Rev");
 		Assert.Equal(Vector3.zero, KT.transform.localScale);
 		Engine.RunSeconds(1);

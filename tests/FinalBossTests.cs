@@ -8,22 +8,9 @@ using UnityEngine.UI;
 using Xunit;
 using Xunit.Abstractions;
 
-public class FinalBossTests : IDisposable
+public class FinalBossTests : LoggedTests
 {
-	readonly List<string> log = new List<string>();
-	readonly ITestOutputHelper output;
-
-	public FinalBossTests(ITestOutputHelper output)
-	{
-		this.output = output;
-		Application.logMessageReceived += Log;
-	}
-
-	public void Dispose() { Application.logMessageReceived -= Log; }
-
-	void Log(string message, string trace, LogType type) { if (type != LogType.Log) log.Add(type + ": " + message + " " + trace); }
-
-	void DumpLog() { foreach (string l in log) output.WriteLine(l); }
+	public FinalBossTests(ITestOutputHelper output) : base(output) { }
 
 	static GlobalSet Global => BossTests.Global;
 	static string MessageText => BossTests.MessageText;
@@ -220,10 +207,7 @@ public class FinalBossTests : IDisposable
 			Assert.Equal("Book_LastBossIN LINE07 (en)", MessageText);
 			Event("camTempLegacy", "RTEV_LastBossIN_End");
 			Engine.RunSeconds(1.1f);
-			Transform bar = GameObject.Find("bar_boss").transform;
-			Assert.Equal(-5.45f, bar.position.y, 3);
-			Assert.Contains("BossBar_ON", Global.joutaiList);
-			Assert.Equal(0, Global.EVcamfrag);
+			Transform bar = BossTests.BossBarRaised();
 			Assert.Null(GameObject.Find("PCRT"));
 			Assert.True(GameObject.Find("VS_BossCol_03").GetComponent<MeshCollider>().enabled);
 
@@ -460,9 +444,7 @@ public class FinalBossTests : IDisposable
 		Assert.Equal(pcAt, GameObject.Find("PC").transform.position);
 		Engine.RunSeconds(1.1f);
 		Assert.Null(GameObject.Find("PCRT"));
-		Assert.Equal(-5.45f, GameObject.Find("bar_boss").transform.position.y, 3);
-		Assert.Contains("BossBar_ON", Global.joutaiList);
-		Assert.Equal(0, Global.EVcamfrag);
+		BossTests.BossBarRaised();
 		Engine.RunSeconds(2);
 		Assert.Equal("BGM_galaxy1", GameObject.Find("BGM_Introer").GetComponent<AudioSource>().clip.name);
 	}

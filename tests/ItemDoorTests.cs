@@ -13,14 +13,19 @@ public class ItemDoorTests
 
 	internal static readonly Vector3 Slot0 = new Vector3(-91.97f, -1.14f, 0);
 
+	/// <summary>Examines an object in reach and reads its lines up to the question (pointer low, over the choices).</summary>
+	internal static void Ask(SetPropaty thing, int lines)
+	{
+		CheckAt(thing.gameObject);
+		Input.mousePosition = new Vector3(960, 40, 0);
+		Engine.RunSeconds(1f);
+		for (int i = 0; i < lines; i++) { Press("CheckObject"); Engine.RunSeconds(1f); }
+	}
+
 	/// <summary>Examines an item in reach, reads its line and answers Yes to "Take it?"; the pickup ends 1.33 s later.</summary>
 	internal static void Take(SetPropaty item)
 	{
-		CheckAt(item.gameObject);
-		Input.mousePosition = new Vector3(960, 40, 0);   // the pointer rests low, over the choice buttons
-		Engine.RunSeconds(1f);
-		Press("CheckObject");
-		Engine.RunSeconds(1f);
+		Ask(item, 1);
 		Press("CheckObject");
 	}
 
@@ -30,6 +35,18 @@ public class ItemDoorTests
 		GameObject cam = GameObject.Find("GUI/GUI_Camera");
 		cam.transform.position = new Vector3(-85f, -2.65f, -10f);
 		return cam.GetComponent<Camera>();
+	}
+
+	/// <summary>Clicks the first inventory slot and answers Use to "Use this item?".</summary>
+	internal static void UseFirstItem()
+	{
+		Input.mousePosition = GuiCamera().WorldToScreenPoint(Slot0);
+		Press("CheckObject");
+		Input.mousePosition = new Vector3(960, 40, 0);
+		Engine.RunSeconds(1f);
+		Assert.Equal("Use this item?", MessageText.text);
+		Press("CheckObject");
+		Engine.RunSeconds(1f);
 	}
 
 	static SetPropaty Medicine(Vector3 at)
@@ -76,13 +93,7 @@ public class ItemDoorTests
 		Engine.RunSeconds(1.5f);
 		GameObject.Find("Global_Null").GetComponent<Param>().paraMove(0, -70, "bar_red");   // a wound, as PCcollide deals it
 
-		Input.mousePosition = GuiCamera().WorldToScreenPoint(Slot0);
-		Press("CheckObject");
-		Input.mousePosition = new Vector3(960, 40, 0);
-		Engine.RunSeconds(1f);
-		Assert.Equal("Use this item?", MessageText.text);
-		Press("CheckObject");
-		Engine.RunSeconds(1f);
+		UseFirstItem();
 		Assert.Equal("Took recovery medicine.", MessageText.text);
 		Press("CheckObject");
 		Engine.RunSeconds(1f);
@@ -110,14 +121,14 @@ public class ItemDoorTests
 		var errors = Errors();
 		string keep = Application.persistentDataPath;
 		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "examine-save-" + System.Guid.NewGuid());
-		try { Take(tablet); UseFirstItem(); }
+		try { Take(tablet); UseTheTabletInTheFirstSlot(); }
 		finally { Application.persistentDataPath = keep; }
 		Assert.Equal(2, SaveData.GetInt("savePosS", 0));
 		Assert.Contains("mokkanGet_6", SaveData.GetList("joutaiListS", new List<string>()));
 		Assert.Empty(errors);
 	}
 
-	void UseFirstItem()
+	void UseTheTabletInTheFirstSlot()
 	{
 		Engine.RunSeconds(1.5f);
 		Input.mousePosition = GuiCamera().WorldToScreenPoint(Slot0);
@@ -175,9 +186,7 @@ public class ItemDoorTests
 		Engine.Run(3);
 		var errors = Errors();
 
-		CheckAt(door.gameObject);
-		Input.mousePosition = new Vector3(960, 40, 0);
-		Engine.RunSeconds(1f);
+		Ask(door, 0);
 		Assert.Equal("There's a metal door.", MessageText.text);
 		Press("CheckObject");
 		Engine.RunSeconds(1f);
@@ -223,11 +232,7 @@ public class ItemDoorTests
 		Global.joutaiList.Add("2Fb_Counting");   // as kusabiOpen starts the count
 		se2.GetComponent<eventSE>().playSE_EV("ON", "SE_count", 0.59f);
 
-		CheckAt(door.gameObject);
-		Input.mousePosition = new Vector3(960, 40, 0);
-		Engine.RunSeconds(1f);
-		Press("CheckObject");
-		Engine.RunSeconds(1f);
+		Ask(door, 1);
 		Assert.Equal("Open it?", MessageText.text);
 		Press("CheckObject");
 

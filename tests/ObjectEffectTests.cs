@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static ExamineTests;
+using static ItemDoorTests;
 
 /// <summary>Job 16 (object effects through Obj_kouka and their mechanisms), the item uses of job 14 not covered in
 /// ItemDoorTests, and the refusals of jobs 11 and 13.</summary>
@@ -10,15 +11,6 @@ public class ObjectEffectTests
 {
 	static readonly Vector3 Near = new Vector3(0.8f, 0.5f, 0.5f);
 	static float Height(string button) { return GameObject.Find(button).transform.localPosition.y; }
-
-	/// <summary>Examines an object in reach and reads its lines up to the question (pointer low, over the choices).</summary>
-	static void Ask(SetPropaty thing, int lines)
-	{
-		CheckAt(thing.gameObject);
-		Input.mousePosition = new Vector3(960, 40, 0);
-		Engine.RunSeconds(1f);
-		for (int i = 0; i < lines; i++) { Press("CheckObject"); Engine.RunSeconds(1f); }
-	}
 
 	/// <summary>The scenes loaded from now on, by name.</summary>
 	static List<string> Loads()
@@ -335,18 +327,6 @@ public class ObjectEffectTests
 		Assert.Equal(10, pose.GetInteger("hsg_Now"));
 		Assert.Empty(errors);
 	}
-	/// <summary>Clicks the first inventory slot and answers Use to "Use this item?".</summary>
-	static void UseFirstItem()
-	{
-		Input.mousePosition = ItemDoorTests.GuiCamera().WorldToScreenPoint(ItemDoorTests.Slot0);
-		Press("CheckObject");
-		Input.mousePosition = new Vector3(960, 40, 0);
-		Engine.RunSeconds(1f);
-		Assert.Equal("Use this item?", MessageText.text);
-		Press("CheckObject");
-		Engine.RunSeconds(1f);
-	}
-
 	// Job 14, a key: used away from its door it is refused and kept; used within reach of the door it unlocks it
 	// (the door goes, 1F_Opened, the unlock sound), and once the line is read the screen fades, the key leaves the
 	// inventory and the door's basyoIdou handler takes the player through Scene_Non.

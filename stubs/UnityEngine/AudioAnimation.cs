@@ -10,9 +10,6 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public float length { get; set; } = 1f;
-		public int samples { get { return (int)(length * frequency); } }
-		public int frequency { get; set; } = 44100;
-		public int channels { get; set; } = 2;
 	}
 
 	public class AudioSource : Behaviour
@@ -24,10 +21,6 @@ namespace UnityEngine
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
 		public bool mute { get; set; }
-		public bool playOnAwake { get; set; } = true;
-		public float spatialBlend { get; set; }
-		public float panStereo { get; set; }
-		public float time { get { return playing ? Time.time - startTime : 0f; } set { startTime = Time.time - value; } }
 		/// <summary>A clip plays for its length unless it loops.</summary>
 		public bool isPlaying
 		{
@@ -49,23 +42,16 @@ namespace UnityEngine
 		public void UnPause() { paused = false; }
 	}
 
-	public class AudioListener : Behaviour
-	{
-		public static float volume { get; set; } = 1f;
-		public static bool pause { get; set; }
-	}
+	public class AudioListener : Behaviour { }
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	public class AnimationClip : Object
 	{
 		public float length { get; set; } = 1f;
-		public bool legacy { get; set; } = true;
 		public WrapMode wrapMode { get; set; }
-		public float frameRate { get; set; } = 60f;
 		List<AnimationEvent> events = new List<AnimationEvent>();
 		internal override void AfterClone() { events = new List<AnimationEvent>(events); }
-		public AnimationEvent[] GetEvents() { return events.ToArray(); }
 		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
 	}
 
@@ -74,8 +60,6 @@ namespace UnityEngine
 	{
 		public string functionName { get; set; }
 		public float time { get; set; }
-		public int intParameter { get; set; }
-		public float floatParameter { get; set; }
 		public string stringParameter { get; set; }
 	}
 
@@ -84,15 +68,8 @@ namespace UnityEngine
 		public AnimationClip clip { get; internal set; }
 		public string name { get; internal set; }
 		public float speed { get; set; } = 1f;
-		public float time { get; set; }
-		public float normalizedTime { get; set; }
-		public float length { get { return clip != null ? clip.length : 0f; } }
 		public WrapMode wrapMode { get; set; }
-		public bool enabled { get; set; }
-		public float weight { get; set; } = 1f;
 	}
-
-	public enum PlayMode { StopSameLayer, StopAll }
 
 	/// <summary>Legacy Animation: keeps its clips and what plays; a clip plays for its length unless it loops.</summary>
 	public class Animation : Behaviour, IEnumerable
@@ -101,7 +78,6 @@ namespace UnityEngine
 		AnimationState current;
 		float startedAt;
 		public AnimationClip clip { get; set; }
-		public bool playAutomatically { get; set; } = true;
 		public WrapMode wrapMode { get; set; }
 		internal override void AfterClone() { states = states.Select(s => new AnimationState { clip = s.clip, name = s.name }).ToList(); current = null; }
 
@@ -113,21 +89,12 @@ namespace UnityEngine
 			states.Add(new AnimationState { clip = c, name = newName });
 		}
 		public void RemoveClip(string clipName) { states.RemoveAll(s => s.name == clipName); if (current != null && current.name == clipName) current = null; }
-		public void RemoveClip(AnimationClip c) { states.RemoveAll(s => s.clip == c); if (current != null && current.clip == c) current = null; }
 		/// <summary>Counts the default clip too, as Unity does.</summary>
 		public int GetClipCount() { return states.Count + (clip != null && !states.Any(s => s.clip == clip) ? 1 : 0); }
 		public bool Play() { return clip != null && Start(new AnimationState { clip = clip, name = clip.name }); }
-		public bool Play(PlayMode mode) { return Play(); }
 		public bool Play(string name) { AnimationState s = this[name]; if (s == null) { Debug.LogWarning("The animation state " + name + " could not be played because it couldn't be found!"); return false; } return Start(s); }
-		public bool Play(string name, PlayMode mode) { return Play(name); }
-		public void CrossFade(string name) { Play(name); }
-		public void CrossFade(string name, float fadeLength) { Play(name); }
-		public AnimationState PlayQueued(string name) { Play(name); return this[name]; }
-		bool Start(AnimationState s) { current = s; startedAt = Time.time; s.enabled = true; s.time = 0; return true; }
+		bool Start(AnimationState s) { current = s; startedAt = Time.time; return true; }
 		public void Stop() { current = null; }
-		public void Stop(string name) { if (current != null && current.name == name) current = null; }
-		public void Rewind() { startedAt = Time.time; }
-		public void Sample() { }
 		public bool isPlaying
 		{
 			get
@@ -145,34 +112,21 @@ namespace UnityEngine
 
 	public struct AnimatorStateInfo
 	{
-		internal int hash, shortHash;
-		internal float normTime, len;
+		internal int hash;
 		public int fullPathHash { get { return hash; } }
-		public int shortNameHash { get { return shortHash; } }
-		public int nameHash { get { return hash; } }
-		public float normalizedTime { get { return normTime; } }
-		public float length { get { return len; } }
-		public bool IsName(string name) { return Animator.StringToHash(name) == hash || Animator.StringToHash(name) == shortHash || Animator.StringToHash("Base Layer." + name) == hash; }
 	}
 
-	public class RuntimeAnimatorController : Object { }
-
-	/// <summary>Keeps parameters and a current state per layer; Play / CrossFade set it (no state machine runs).</summary>
+	/// <summary>Keeps parameters and a current state per layer; Play sets it (no state machine runs).</summary>
 	public class Animator : Behaviour
 	{
 		Dictionary<string, object> parameters = new Dictionary<string, object>();
 		Dictionary<int, (string name, float since)> stateByLayer = new Dictionary<int, (string, float)>();
 		public float speed { get; set; } = 1f;
 		public bool applyRootMotion { get; set; }
-		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		internal override void AfterClone() { parameters = new Dictionary<string, object>(parameters); stateByLayer = new Dictionary<int, (string, float)>(stateByLayer); }
 
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
 		public void SetTrigger(string name) { parameters[name] = "trigger"; }
 		public void ResetTrigger(string name) { parameters.Remove(name); }
 		/// <summary>Host side: whether a trigger was set and not reset.</summary>
@@ -181,16 +135,12 @@ namespace UnityEngine
 		public void Play(string stateName) { Play(stateName, 0); }
 		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
 		public void Play(string stateName, int layer, float normalizedTime) { stateByLayer[layer < 0 ? 0 : layer] = (stateName, Time.time - normalizedTime); }
-		public void CrossFade(string stateName, float duration) { Play(stateName, 0); }
-		public void CrossFade(string stateName, float duration, int layer) { Play(stateName, layer); }
-		public void CrossFadeInFixedTime(string stateName, float duration) { Play(stateName, 0); }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
 		{
 			if (!stateByLayer.TryGetValue(layer, out var s)) return new AnimatorStateInfo();
 			string full = s.name.Contains(".") ? s.name : (layer == 0 ? "Base Layer." : "Layer" + layer + ".") + s.name;
-			string shortName = s.name.Contains(".") ? s.name.Substring(s.name.LastIndexOf('.') + 1) : s.name;
-			return new AnimatorStateInfo { hash = StringToHash(full), shortHash = StringToHash(shortName), normTime = (Time.time - s.since) * speed, len = 1f };
+			return new AnimatorStateInfo { hash = StringToHash(full) };
 		}
 
 		/// <summary>CRC-32 of the name, as Unity's hash.</summary>

@@ -117,7 +117,6 @@ namespace UnityEngine
 		internal static void Register(GameObject go)
 		{
 			Objects.Add(go);
-			go.registered = true;
 			if (deferAwake > 0) deferred.Add(go);
 		}
 
@@ -354,7 +353,7 @@ namespace UnityEngine
 		static void Message(MonoBehaviour b, string name)
 		{
 			object r = Call(b, name, null, false, out bool found);
-			if (found && r is IEnumerator e && !b.destroyed) StartCoroutine(b, e, name);
+			if (found && r is IEnumerator e && !b.destroyed) StartCoroutine(b, e);
 		}
 
 		static void Broadcast(string name)
@@ -373,7 +372,7 @@ namespace UnityEngine
 		internal static bool IsInvoking(MonoBehaviour b, string name) { return invokes.Any(i => i.owner == b && (name == null || i.name == name)); }
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!owner.gameObject.activeInHierarchy)
@@ -381,7 +380,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = owner, root = routine, methodName = methodName };
+			var c = new Coroutine { owner = owner, root = routine };
 			c.stack.Push(routine);
 			coroutines.Add(c);
 			Advance(c);
