@@ -16,18 +16,19 @@ namespace UnityEngine
 	{
 		float startTime;
 		bool playing, paused;
+		float oneShotsEnd = -1f;
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
 		public bool mute { get; set; }
-		/// <summary>A clip plays for its length unless it loops.</summary>
+		/// <summary>A clip plays for its length unless it loops; as in Unity, a one-shot playing on the source counts too.</summary>
 		public bool isPlaying
 		{
 			get
 			{
 				if (playing && !paused && !loop && clip != null && Time.time - startTime >= clip.length / Mathf.Max(pitch, 0.01f)) playing = false;
-				return playing && !paused && enabled;
+				return (playing || Time.time < oneShotsEnd - 1e-5f) && !paused && enabled;
 			}
 		}
 		/// <summary>Host side: the clips given to PlayOneShot, for a test to read.</summary>
@@ -36,8 +37,13 @@ namespace UnityEngine
 		public void Play() { playing = clip != null; paused = false; startTime = Time.time; }
 		public void PlayDelayed(float delay) { Play(); startTime += delay; }
 		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
-		public void PlayOneShot(AudioClip c, float volumeScale) { if (c != null) oneShots.Add(c); }
-		public void Stop() { playing = false; paused = false; }
+		public void PlayOneShot(AudioClip c, float volumeScale)
+		{
+			if (c == null) return;
+			oneShots.Add(c);
+			oneShotsEnd = Mathf.Max(oneShotsEnd, Time.time + c.length / Mathf.Max(pitch, 0.01f));
+		}
+		public void Stop() { playing = false; paused = false; oneShotsEnd = -1f; }
 		public void Pause() { paused = true; }
 		public void UnPause() { paused = false; }
 	}
