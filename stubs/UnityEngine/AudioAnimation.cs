@@ -122,14 +122,14 @@ namespace UnityEngine
 		public int fullPathHash { get { return hash; } }
 	}
 
-	/// <summary>Keeps parameters and a current state per layer; Play sets it (no state machine runs).</summary>
+	/// <summary>Keeps parameters and the base layer's current state; Play sets it (no state machine runs).</summary>
 	public class Animator : Behaviour
 	{
 		Dictionary<string, object> parameters = new Dictionary<string, object>();
-		Dictionary<int, (string name, float since)> stateByLayer = new Dictionary<int, (string, float)>();
+		string state;
 		public float speed { get; set; } = 1f;
 		public bool applyRootMotion { get; set; }
-		internal override void AfterClone() { parameters = new Dictionary<string, object>(parameters); stateByLayer = new Dictionary<int, (string, float)>(stateByLayer); }
+		internal override void AfterClone() { parameters = new Dictionary<string, object>(parameters); }
 
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
@@ -138,14 +138,12 @@ namespace UnityEngine
 		/// <summary>Host side: whether a trigger was set and not reset.</summary>
 		public bool IsTriggerSet(string name) { return parameters.TryGetValue(name, out object v) && (v as string) == "trigger"; }
 
-		public void Play(string stateName) { Play(stateName, 0); }
-		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
-		public void Play(string stateName, int layer, float normalizedTime) { stateByLayer[layer < 0 ? 0 : layer] = (stateName, Time.time - normalizedTime); }
+		public void Play(string stateName) { state = stateName; }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
 		{
-			if (!stateByLayer.TryGetValue(layer, out var s)) return new AnimatorStateInfo();
-			string full = s.name.Contains(".") ? s.name : (layer == 0 ? "Base Layer." : "Layer" + layer + ".") + s.name;
+			if (layer != 0 || state == null) return new AnimatorStateInfo();
+			string full = state.Contains(".") ? state : "Base Layer." + state;
 			return new AnimatorStateInfo { hash = StringToHash(full) };
 		}
 

@@ -61,7 +61,6 @@ namespace UnityEngine
 			{
 				Objects.Remove(t.gameObject);
 				deferred.Remove(t.gameObject);
-				t.gameObject.dontDestroy = true;
 			}
 			return go;
 		}
@@ -76,7 +75,6 @@ namespace UnityEngine
 			{
 				if (b.destroyed || b.started || !b.isActiveAndEnabled) continue;
 				b.started = true;
-				toStart.Remove(b);
 				Message(b, "Start");
 			}
 			toStart.RemoveAll(b => b.destroyed || b.started);
@@ -183,7 +181,7 @@ namespace UnityEngine
 				List<Transform> all = go.transform.SelfAndDescendants().Reverse().ToList();
 				// As in Unity, the whole hierarchy is still reachable while its OnDestroy messages run.
 				foreach (Transform t in all)
-					foreach (Component c in t.gameObject.components.ToList()) DestroyComponent(c, active && t.gameObject.activeInHierarchy, false);
+					foreach (Component c in t.gameObject.components.ToList()) DestroyComponent(c, active && t.gameObject.activeInHierarchy);
 				foreach (Transform t in all)
 				{
 					foreach (Component c in t.gameObject.components) c.destroyed = true;
@@ -196,12 +194,14 @@ namespace UnityEngine
 			{
 				if (c is Transform) return;
 				DestroyComponent(c, c.gameObject.activeInHierarchy);
+				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 			}
 			else obj.destroyed = true;
 		}
 
-		static void DestroyComponent(Component c, bool active, bool mark = true)
+		/// <summary>Sends OnDisable and OnDestroy and ends the behaviour's coroutines and invokes; the caller marks it destroyed.</summary>
+		static void DestroyComponent(Component c, bool active)
 		{
 			if (c is MonoBehaviour b)
 			{
@@ -210,7 +210,6 @@ namespace UnityEngine
 				if (active && b.enabledField && b.awoken) Message(b, "OnDisable");
 				if (b.awoken) Message(b, "OnDestroy");
 			}
-			if (mark) c.destroyed = true;
 		}
 
 		/// <summary>Ends the scene: every object not kept by DontDestroyOnLoad is destroyed.</summary>
@@ -262,7 +261,7 @@ namespace UnityEngine
 		static GameObject CopyObject(GameObject original, Dictionary<Object, Object> map)
 		{
 			var go = new GameObject(original.name);
-			go.tag = original.tag; go.layer = original.layer; go.activeSelfField = original.activeSelfField;
+			go.tag = original.tag; go.activeSelfField = original.activeSelfField;
 			map[original] = go;
 			Transform ot = original.transform, nt = go.transform;
 			map[ot] = nt;

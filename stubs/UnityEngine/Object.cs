@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -52,15 +51,12 @@ namespace UnityEngine
 		internal Object CloneSelf() { var o = (Object)MemberwiseClone(); o.id = ++nextId; return o; }
 	}
 
-	public enum SendMessageOptions { RequireReceiver }
-
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelfField = true;
 		internal bool dontDestroy;
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 
 		public GameObject(string name) : this(name, new Type[0]) { }
 		public GameObject(string name, params Type[] types)
@@ -129,12 +125,11 @@ namespace UnityEngine
 				.SelectMany(t => t.gameObject.GetComponents<T>()).ToArray();
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		public void SendMessage(string methodName) { SendMessage(methodName, null); }
+		public void SendMessage(string methodName, object value)
 		{
 			if (!activeInHierarchy) return;
-			if (!Engine.Send(this, methodName, value, value != null) && options == SendMessageOptions.RequireReceiver)
+			if (!Engine.Send(this, methodName, value, value != null))
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 

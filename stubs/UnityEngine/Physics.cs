@@ -71,7 +71,7 @@ namespace UnityEngine
 				if (t1 > tmin) tmin = t1;
 				tmax = Math.Min(tmax, t2);
 			}
-			distance = tmin < 0 ? 0 : tmin;
+			distance = tmin;
 			// As in Unity, a ray that starts inside a collider does not detect it.
 			return tmin >= 0 && tmax >= tmin;
 		}
@@ -97,13 +97,11 @@ namespace UnityEngine
 			Vector3 oc = ray.origin - c;
 			float b = Vector3.Dot(oc, ray.direction), q = oc.sqrMagnitude - r * r, disc = b * b - q;
 			distance = 0;
-			if (disc < 0) return false;
-			float t = -b - (float)Math.Sqrt(disc);
-			if (t < 0) t = -b + (float)Math.Sqrt(disc);
-			if (t < 0) return false;
-			if (q < 0) return false;
-			distance = t;
-			return true;
+			// As in Unity, a ray that starts inside the sphere (q < 0) does not detect it.
+			if (disc < 0 || q < 0) return false;
+			distance = -b - (float)Math.Sqrt(disc);
+			if (distance < 0) distance = -b + (float)Math.Sqrt(disc);
+			return distance >= 0;
 		}
 	}
 
@@ -145,22 +143,19 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static bool queriesHitTriggers { get; set; } = true;
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo, Mathf.Infinity); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(origin, direction, out hitInfo, Mathf.Infinity); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask = -5)
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(new Ray(origin, direction), out hitInfo); }
+		/// <summary>The nearest collider the ray meets, triggers included, as Unity's default query does.</summary>
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
-			var ray = new Ray(origin, direction);
 			hitInfo = new RaycastHit();
-			float best = maxDistance;
+			float best = Mathf.Infinity;
 			bool any = false;
 			foreach (GameObject go in Engine.Objects.ToList())
 			{
-				if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
+				if (!go.activeInHierarchy) continue;
 				foreach (Collider c in go.components.OfType<Collider>())
 				{
-					if (!c.enabled || c.destroyed || (c.isTrigger && !queriesHitTriggers)) continue;
+					if (!c.enabled || c.destroyed) continue;
 					if (c.Intersect(ray, out float d) && d <= best)
 					{
 						best = d; any = true;
