@@ -67,10 +67,7 @@ public class BossTests : LoggedTests
 		SceneManager.sceneLoaded += (scene, mode) =>
 		{
 			if (scene.name != sceneName) return;
-			if (!player) { build(); return; }
-			var setUp = Scenes.Obj("PCsetUp", null, typeof(PCsetUp)).GetComponent<PCsetUp>();
-			setUp.PC_prfb = Scenes.PlayerPrefab();
-			Scenes.Obj("kemuriMaker", null, typeof(EFkemuri));
+			if (player) Scenes.PlayerObjects();
 			build();
 		};
 	}

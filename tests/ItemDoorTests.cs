@@ -174,8 +174,7 @@ public class ItemDoorTests
 			if (name == "Scene_Non") Scenes.Obj("Non_World", null, typeof(iroiroNon));
 			if (name == "Scene_Dou")
 			{
-				Scenes.Obj("PCsetUp", null, typeof(PCsetUp)).GetComponent<PCsetUp>().PC_prfb = Scenes.PlayerPrefab();
-				Scenes.Obj("kemuriMaker", null, typeof(EFkemuri));
+				Scenes.PlayerObjects();
 				Scenes.Obj("Dou_World", null, typeof(worldFadeIN));
 			}
 		});

@@ -96,8 +96,7 @@ public class ObjectEffectTests
 			loaded.Add(name);
 			if (name == "Scene_Non") Scenes.Obj("Non_World", null, typeof(iroiroNon));
 			if (name != "Scene") return;
-			Scenes.Obj("PCsetUp", null, typeof(PCsetUp)).GetComponent<PCsetUp>().PC_prfb = Scenes.PlayerPrefab();
-			Scenes.Obj("kemuriMaker", null, typeof(EFkemuri));
+			Scenes.PlayerObjects();
 			GameObject rig = Animated("kisaka_temp");
 			Scenes.Obj("omote_temp", rig.transform).transform.eulerAngles = new Vector3(0, 30, 0);
 			Scenes.Obj("ura_temp", rig.transform);

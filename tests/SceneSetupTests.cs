@@ -20,29 +20,14 @@ public static class SceneKit
 
 	public static GlobalSet Load(string scene, IEnumerable<string> flags, Action build, int evcam = 0, bool player = true)
 	{
-		Engine.Reset();
-		SceneManager.SetActiveSceneName("Title");
-		Engine.BuildScene(Scenes.Title);
-		Engine.Step();
-		GlobalSet g = GameObject.Find("Global_Null").GetComponent<GlobalSet>();
-		g.joutaiList.Remove("OpeningRT");
-		g.joutaiList.AddRange(flags);
-		g.EVcamfrag = evcam;
-		Action<Scene, LoadSceneMode> onLoad = null;
-		onLoad = (s, m) =>
+		GlobalSet g = null;
+		Scenes.Game(scene, () => { if (player) Common(); build?.Invoke(); }, () =>
 		{
-			SceneManager.sceneLoaded -= onLoad;
-			if (player)
-			{
-				Scenes.Obj("PCsetUp", null, typeof(PCsetUp)).GetComponent<PCsetUp>().PC_prfb = Scenes.PlayerPrefab();
-				Scenes.Obj("kemuriMaker", null, typeof(EFkemuri));
-				Common();
-			}
-			build?.Invoke();
-		};
-		SceneManager.sceneLoaded += onLoad;
-		SceneManager.LoadScene(scene);
-		Engine.Step();
+			g = GameObject.Find("Global_Null").GetComponent<GlobalSet>();
+			g.joutaiList.Remove("OpeningRT");
+			g.joutaiList.AddRange(flags);
+			g.EVcamfrag = evcam;
+		}, player);
 		Exceptions.Clear();
 		Engine.Step();
 		return g;
