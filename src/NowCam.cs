@@ -51,7 +51,7 @@ public class NowCam : MonoBehaviour {
 
     public void CamFalse()
     {
-        NowCamera.GetComponent<Camera>().enabled = false;
+        if (NowCamera != null) NowCamera.GetComponent<Camera>().enabled = false;
     }
 	
 	// Update is called once per frame

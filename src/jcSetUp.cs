@@ -91,9 +91,8 @@ public class jcSetUp : MonoBehaviour
         // companion is spawned. At 10 per hit, that is 8 hits.
         jocyuHP = 80;
 
-        // In Scene_Mori before Clear_Boss3, no companion is created, and jc and animatorJC stay
-        // null. Update still runs, so a companion is expected to exist in the scene flows that
-        // reach it.
+        // In Scene_Mori before Clear_Boss3, no companion is created: jc and animatorJC stay null
+        // and Update does nothing.
         if (sceneName == "Scene_Mori"
             && GlobalSetScript.joutaiList.Contains("Clear_Boss3") == false)
         {
@@ -262,6 +261,8 @@ public class jcSetUp : MonoBehaviour
     /// </summary>
     private void Update()
     {
+        if (jc == null) return;
+
         // ---- 会話中なので、return ----
         if (messageText.text != string.Empty
                 || Btn_Close.rectTransform.localPosition.y > -360)

@@ -548,9 +548,9 @@ public class ksControl : MonoBehaviour {
 
     public void ksColData(GameObject WhatB, Vector3 WhereP)
     {
-        // State 4 blocks more hits until enActionFragRev resets it; ENdead sets state 5, which is
-        // not blocked here.
-        if (enActionFrag == 4)
+        // State 4 blocks more hits until enActionFragRev resets it; state 5 (dead or removed) blocks
+        // them for good.
+        if (enActionFrag == 4 || enActionFrag == 5)
         {
             return;
         }

@@ -44,8 +44,7 @@ public class mnSetUp : MonoBehaviour
 
 	private void manSetUp ()
 	{
-		// Two cases leave mn unspawned, and then animatorMN stays null even though Update still
-		// reads it.
+		// Two cases leave mn unspawned; animatorMN then stays null and Update does nothing.
 		if (sceneName == "Scene_Mori" && !GlobalSetScript.joutaiList.Contains ("Clear_Boss3")) {
 			//村で出すクリア：ボス退治・前
 		} else if (sceneName == "Scene_Dou" && GlobalSetScript.joutaiList.Contains ("sane_Backed")) {
@@ -120,6 +119,7 @@ public class mnSetUp : MonoBehaviour
 	/// </summary>
 	void Update ()
 	{
+		if (mn == null) return;
 		if (!GlobalSetScript.joutaiList.Contains ("sane_Backed")) {//明日の検査
 			if (messageText.text == string.Empty) {
 				if (Btn_Close.rectTransform.localPosition.y <= -360) {//[Btn_Close.rectTransform.localPosition]の記述は談話終了「▽」の挙動に合わせての事

@@ -104,5 +104,11 @@ public class CompanionTests
 		ReInput.players.GetPlayer(0).SetAxis("Horizontal", 1);
 		Engine.Step();
 		Assert.Equal(12, Now("mn", "mn_Now"));
+
+		// In the forest before the last boss nobody is spawned, and the set-ups stay idle.
+		SceneKit.Load("Scene_Mori", new string[0], () => { Companions(false); Maid(); });
+		Engine.Run(2);
+		Assert.False(SceneKit.Exists("mn") || SceneKit.Exists("jc"));
+		foreach (string s in new[] { "mnSetUp", "jcSetUp" }) SceneKit.NoExceptionsFrom(s);
 	}
 }

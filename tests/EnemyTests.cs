@@ -326,6 +326,9 @@ public partial class EnemyTests
 		En.Hit(ks1.transform.Find("kasabake/col_ks").gameObject);
 		Assert.True(ks1.GetComponent<Animator>().IsTriggerSet("ksGoDead"));
 		Assert.False(weapon.enabled);
+		Engine.RunSeconds(1);
+		En.Hit(ks1.transform.Find("kasabake/col_ks").gameObject);   // the blade still in its body while it dies
+		Assert.Single(En.Sounds(ks1), s => s == "SE_NGhit");
 		ks1.SendMessage("ENdeadAfter");
 		Assert.True(En.Gone(ks1));
 		Assert.Contains("SE_syoshitsu", En.Sounds(ks1));

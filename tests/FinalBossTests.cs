@@ -312,6 +312,9 @@ public class FinalBossTests : LoggedTests
 	{
 		Scenes.Obj("kemuriMaker", null, typeof(EFkemuri)).GetComponent<EFkemuri>().ef_kemuri_prfb = Prefab(new GameObject("ef_kemuri", typeof(MeshRenderer)));
 		Double("PCRT");
+		// The player's idle body, as on the title: Message shows its parts 0-7 again at the end of a line.
+		Transform pc = Scenes.Obj("PC", null).transform;
+		for (int i = 0; i < 8; i++) Scenes.Obj("body" + i, pc, typeof(SkinnedMeshRenderer));
 		foreach (string c in new[] { "siED", "jcED", "mnED", "roED", "ygED" }) Scenes.Obj(c, null, typeof(Animation));
 		Path(Scenes.Obj("glED", null, typeof(Animation)).transform, "girl/koshi/mune/ude_L");
 		GameObject mz = new GameObject("mzED", typeof(Animation));
@@ -333,7 +336,7 @@ public class FinalBossTests : LoggedTests
 	// Job 38 (c): the ending in the dawn scene (Ending, lines from Book_Ending): the serpent's eyes go dark (mzEDrend), the
 	// staff roll and the flashback images follow, then the END mark, the closing image and one achievement by the
 	// run's flags (acv08 with neither NSC_Out/NDC_Out nor soutaiIDOU; acv05 with NSC_Out and soutaiIDOU), and the Back
-	// button.
+	// button, which leads back to the title.
 	[Fact]
 	public void EndingRollsTheCreditsAndUnlocksTheAchievementOfTheRun()
 	{
@@ -377,6 +380,14 @@ public class FinalBossTests : LoggedTests
 			Assert.True(GameObject.Find("Canvas1/Btn_Back").GetComponent<Image>().enabled);
 			Assert.True(GameObject.Find("GUI").transform.GetChild(74).gameObject.activeSelf);
 			SceneKit.NoExceptionsFrom("Ending");
+			// Back (the 3D button under the GUI camera) returns to the title.
+			SceneManager.sceneLoaded += (scene, mode) => { if (scene.name == "Title") Scenes.Title(); };
+			Input.mousePosition = Scenes.OnScreen("Btn_Back_model");
+			Engine.Run(2);
+			ExamineTests.Press("CheckObject");
+			Engine.Run(2);
+			Assert.Equal("Title", SceneManager.GetActiveScene().name);
+			Assert.Empty(SceneKit.Exceptions);
 
 			// The opposite corner: NSC_Out shows the other closing image, and with soutaiIDOU the run earns acv05.
 			SteamUserStats.Clear();
