@@ -32,7 +32,7 @@ public class BossTests : LoggedTests
 
 	// ---- scene builders: the objects the boss scenes hold, by the names and paths the scripts look up ----
 
-	/// <summary>The ground far enough below that the player, who sinks without a physics solver, stays above it.</summary>
+	/// <summary>The ground below the player.</summary>
 	internal static void Floor(string name)
 	{
 		SetPropaty f = Scenes.Prop(name, null, "yuka", name);

@@ -344,8 +344,8 @@ public class CutsceneTests
 		finally { End(); }
 	}
 
-	// Job 40: the skip button, clicked (OnMouseDown, as the engine sends it) or pressed through MouseGawari's
-	// OnMouseGawari, ends the running cutscene by its NowPlayRT through its RTEV_*_End: the same end state as the
+	// Job 40: the skip button, clicked (OnMouseDown, as the engine sends it) or pointed at and pressed with the pad
+	// (MouseGawari's ray, then RTskip.OnMouseGawari), ends the running cutscene by its NowPlayRT through its RTEV_*_End: the same end state as the
 	// play-through above. Before any cutscene runs (NowPlayRT 0) the button does nothing.
 	[Theory]
 	[InlineData("haruStand", "", 0, false, "kamen_ON", "Scene_Mori")]
@@ -376,7 +376,8 @@ public class CutsceneTests
 			Watch(5f);
 			Assert.NotEqual(0, global.NowPlayRT);
 
-			if (pad) skip.OnMouseGawari(); else skip.SendMessage("OnMouseDown");
+			if (pad) { Input.mousePosition = Scenes.OnScreen("GUI/skipUI"); Engine.Step(); ExamineTests.Press("CheckObject"); }
+			else skip.SendMessage("OnMouseDown");
 			Watch(3f);
 
 			AssertEndState(global, flag, next);

@@ -297,7 +297,7 @@ public partial class EnemyTests
 	// 2 the shadow. The player stands on the entrance floor "seman", whose name is shorter than the floor
 	// names the footstep check cuts up (ksControl.cs:417).
 	[Fact]
-	public void KsChasesWithItsUmbrellaOutDiesToOneSlashAndIsRemovedOnLeavingTheArea()
+	public void KsChasesWithItsUmbrellaOutDiesToOneBombAndIsRemovedOnLeavingTheArea()
 	{
 		var log = En.Exceptions();
 		Load("Scene_IN", () =>
@@ -323,12 +323,12 @@ public partial class EnemyTests
 		Assert.True(En.Until(() => weapon.enabled && ks1.GetComponent<Animator>().GetInteger("ksNow") == 1, 0.1f), "it runs at the player with the umbrella out");
 		Assert.Equal("seman", En.PC.GetComponent<PCmove>().bokoName);
 
-		En.Hit(ks1.transform.Find("kasabake/col_ks").gameObject);
+		En.Hit(ks1.transform.Find("kasabake/col_ks").gameObject, "ef_bomb1");
 		Assert.True(ks1.GetComponent<Animator>().IsTriggerSet("ksGoDead"));
 		Assert.False(weapon.enabled);
 		Engine.RunSeconds(1);
-		En.Hit(ks1.transform.Find("kasabake/col_ks").gameObject);   // the blade still in its body while it dies
-		Assert.Single(En.Sounds(ks1), s => s == "SE_NGhit");
+		En.Hit(ks1.transform.Find("kasabake/col_ks").gameObject, "ef_bomb1");   // the blast still in its body while it dies
+		Assert.Single(En.Sounds(ks1), s => s == "SE_MThit");
 		ks1.SendMessage("ENdeadAfter");
 		Assert.True(En.Gone(ks1));
 		Assert.Contains("SE_syoshitsu", En.Sounds(ks1));

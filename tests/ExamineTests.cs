@@ -59,10 +59,14 @@ public class ExamineTests
 		{
 			SceneCamera();
 			scroll = Thing("kakejiku", "obj", new Vector3(0.8f, 0.5f, 0.5f), "掛け軸がある/There's a hanging scroll./有掛軸。/有挂轴。");
+			Scenes.Prop("Mori_yuka01", null, "yuka", "Mori_yuka01").transform.position = new Vector3(2, -0.6f, 0);
 		});
 		Engine.Run(3);
 		var errors = Errors();
 		GameObject pc = GameObject.Find("PC");
+		// The pointer passes over the floor, which has no texts of its own.
+		Input.mousePosition = Camera.main.WorldToScreenPoint(GameObject.Find("Mori_yuka01").transform.position);
+		Engine.Run(2);
 
 		CheckAt(scroll.gameObject);
 		Engine.RunSeconds(1f);

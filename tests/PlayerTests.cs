@@ -23,8 +23,8 @@ public class PlayerTests : IDisposable
 	static GlobalSet Global => GameObject.Find("Global_Null").GetComponent<GlobalSet>();
 	static AudioSource Steps => PC.transform.GetChild(8).GetComponent<AudioSource>();
 
-	/// <summary>A floor box with its SetPropaty (category, material). The floors lie a little below the player's feet:
-	/// the stand-in's controller has no solver to hold it on them, and the ray down finds them all the same.</summary>
+	/// <summary>A floor box with its SetPropaty (category, material), a little below the player's feet, where the ray
+	/// down finds it.</summary>
 	static void Floor(string name, string category, string zaishitu, Vector3 center, Vector3 size)
 	{
 		SetPropaty p = Scenes.Prop(name, null, category, name);
@@ -60,6 +60,7 @@ public class PlayerTests : IDisposable
 			Floor("tani", "map", "nashi", new Vector3(0, -31, 21), new Vector3(20, 2, 30));                // z 6..36, the valley far below
 		});
 		PCmove move = PC.GetComponent<PCmove>();
+		float ground = PC.transform.position.y;
 
 		Pad.SetAxis("Vertical", 1);
 		Engine.Step();
@@ -91,6 +92,7 @@ public class PlayerTests : IDisposable
 		Engine.RunSeconds(0.5f);
 		Assert.InRange(z - PC.transform.position.z, 0.65f, 0.85f);          // 1.5 m/s backward
 		Assert.Equal("SE_itaWalk", Steps.clip.name);
+		Assert.Equal(ground, PC.transform.position.y);                     // the ground holds the player
 
 		Pad.SetAxis("Vertical", 0);
 		Pad.SetAxis("Horizontal", 1);

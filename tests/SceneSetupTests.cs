@@ -60,12 +60,13 @@ public static class SceneKit
 			Scenes.Obj(n, parent, typeof(MeshRenderer), typeof(MeshCollider), typeof(SetPropaty)).transform.position = new Vector3(0, 50, 0);
 	}
 
-	/// <summary>A floor under the spawn point (savePos 0 puts the player at the origin).</summary>
+	/// <summary>A floor under the spawn point (savePos 0 puts the player at the origin), low enough to be out of the
+	/// way of the GUI camera's rays.</summary>
 	public static void Floor(string name)
 	{
 		GameObject f = Scenes.Obj(name, null, typeof(BoxCollider));
-		f.transform.position = new Vector3(0, -500.2f, 0);
-		f.transform.localScale = new Vector3(20, 1000, 20);
+		f.transform.position = new Vector3(0, -30, 0);
+		f.transform.localScale = new Vector3(20, 0.2f, 20);
 	}
 
 	/// <summary>A prefab asset: a mesh with collider, animator and properties, with child paths ("a/b").</summary>

@@ -48,8 +48,6 @@ public class TutorialTests
 		t.Particle_mato3prfb = Engine.MakePrefab(new GameObject("Particle_mato3"));
 		t.kaiwaCamOyaprfb = Engine.MakePrefab(new GameObject("kaiwaCamOya"));
 		Mato("mato_4", null, typeof(BoxCollider), typeof(MeshCollider));
-		// The bomb's blast collider, a player weapon like the slash and the mirror.
-		Scenes.Set(Scenes.Obj("ef_bomb1", GameObject.Find("ef_bomb").transform, typeof(SphereCollider), typeof(SetPropaty)).GetComponent<SetPropaty>(), "Category", "jingi");
 		SceneKit.Floor("Mori_yuka00");
 		// The event camera takes over while the mentor talks (EVcamfrag 1000), by its forest camera switcher.
 		GameObject ev = GameObject.Find("EVcam01");

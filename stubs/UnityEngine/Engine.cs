@@ -280,12 +280,17 @@ namespace UnityEngine
 			return go;
 		}
 
+		internal static bool Serialized(FieldInfo f)
+		{
+			return (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0;
+		}
+
 		static void CopyFields(MonoBehaviour from, MonoBehaviour to, Dictionary<Object, Object> map)
 		{
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0) continue;
+					if (!Serialized(f)) continue;
 					object v = f.GetValue(from);
 					if (v is Object o && map.TryGetValue(o, out Object mapped)) v = mapped;
 					else if (v is IList list && f.FieldType.IsArray)

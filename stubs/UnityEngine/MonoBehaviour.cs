@@ -1,11 +1,20 @@
 // Stand-in for the Unity engine: MonoBehaviour with Invoke and coroutines, and the yield instructions.
 using System.Collections;
+using System.Reflection;
 
 namespace UnityEngine
 {
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
+
+		/// <summary>As in Unity, a serialized string field is never null: an unset one is "".</summary>
+		protected MonoBehaviour()
+		{
+			for (System.Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (f.FieldType == typeof(string) && Engine.Serialized(f) && f.GetValue(this) == null) f.SetValue(this, "");
+		}
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }

@@ -125,6 +125,8 @@ namespace UnityEngine
 		public CollisionFlags Move(Vector3 motion)
 		{
 			if (!enabled) return CollisionFlags.None;
+			// The ground holds a grounded controller: the downward part of the motion is dropped.
+			if (isGrounded && motion.y < 0) motion.y = 0;
 			transform.position += motion;
 			return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
 		}
