@@ -149,6 +149,52 @@ public class ExamineTests
 
 	static void Read() { Press("CheckObject"); Engine.RunSeconds(1f); }
 
+	/// <summary>The safe before the scene camera: examined, it shows its dial and asks to turn it.</summary>
+	static SetPropaty Safe()
+	{
+		SetPropaty safe = Thing("db_kinko", "obj", new Vector3(0.8f, 0.5f, 0.5f), "金庫がある/There's a safe./有金庫。/有金库。", "nashi", "kinko_akeru", "panel_dial");
+		return Scenes.Set(safe, "Panel", "10");
+	}
+
+	/// <summary>A mouse click on a Canvas1 button, as the EventSystem sends it.</summary>
+	static void Click(string button)
+	{
+		GameObject.Find(button).GetComponent<Button>().OnPointerClick(new UnityEngine.EventSystems.PointerEventData());
+		Engine.RunSeconds(0.2f);
+	}
+
+	// Job 12 by mouse: a click on a choice button does what the pad's confirm does for it. No on the safe's question
+	// leaves it shut; Yes raises the digit row, and the code 9-2-5-4 clicked on it opens the safe.
+	[Fact]
+	public void ClickingTheButtonsAnswersAndEntersTheSafesCode()
+	{
+		SetPropaty safe = null;
+		Scenes.Game("Scene", () => { SceneCamera(); safe = Safe(); });
+		Engine.Run(3);
+		var errors = Errors();
+		CheckAt(safe.gameObject);
+		Input.mousePosition = new Vector3(960, 40, 0);
+		Engine.RunSeconds(1f);
+		Read();
+		Assert.Equal("Turn the dial?", MessageText.text);
+		Click("Btn_No");
+		Assert.Equal("", MessageText.text);
+		Assert.Equal(-410f, Height("Btn_Yes"));
+		Assert.Equal(0, Global.EVcamfrag);
+
+		CheckAt(safe.gameObject);
+		Engine.RunSeconds(1f);
+		Read();
+		Click("Btn_Yes");
+		Engine.RunSeconds(1f);
+		Assert.Equal("What is the 1st number?", MessageText.text);
+		foreach (int digit in new[] { 9, 2, 5, 4 }) Click("Btn_" + digit);
+		Engine.RunSeconds(2.5f);
+		Assert.Equal("The safe door opened.", MessageText.text);
+		Assert.Contains("kinko_Opened", Global.joutaiList);
+		Assert.Empty(errors);
+	}
+
 	// Job 16, the safe: Yes turns the dial; the code 9-2-5-4 entered on the digit row by pad opens it, the
 	// lacquerware inside is taken, and the diary opens in the book reader, whose forward button turns its pages.
 	[Fact]
@@ -158,8 +204,7 @@ public class ExamineTests
 		Scenes.Game("Scene", () =>
 		{
 			SceneCamera();
-			safe = Thing("db_kinko", "obj", new Vector3(0.8f, 0.5f, 0.5f), "金庫がある/There's a safe./有金庫。/有金库。", "nashi", "kinko_akeru", "panel_dial");
-			Scenes.Set(safe, "Panel", "10");
+			safe = Safe();
 		});
 		Engine.Run(3);
 		var errors = Errors();

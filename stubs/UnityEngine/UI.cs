@@ -1,5 +1,5 @@
 // Stand-in for Unity's UI (UnityEngine.UI), EventSystems, Events and SceneManagement: UI elements keep
-// what is set on them; pointer events are sent by the host or a test; LoadScene ends the scene and raises
+// what is set on them; pointer events and clicks are sent by the host or a test; LoadScene ends the scene and raises
 // sceneLoaded, where the host or a test builds the new scene's objects.
 using System;
 
@@ -11,6 +11,14 @@ namespace UnityEngine
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
+
+	/// <summary>The listeners of an event (a button's click), run in the order they were added.</summary>
+	public class UnityEvent
+	{
+		readonly System.Collections.Generic.List<UnityAction> listeners = new System.Collections.Generic.List<UnityAction>();
+		public void AddListener(UnityAction call) { listeners.Add(call); }
+		public void Invoke() { foreach (UnityAction call in listeners.ToArray()) call(); }
+	}
 }
 
 namespace UnityEngine.UI
@@ -52,7 +60,13 @@ namespace UnityEngine.UI
 	{
 		public ColorBlock colors { get; set; } = ColorBlock.defaultColorBlock;
 	}
-	public class Button : Selectable { }
+	public class Button : Selectable, EventSystems.IPointerClickHandler
+	{
+		public class ButtonClickedEvent : Events.UnityEvent { }
+		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+		/// <summary>A click, as the EventSystem sends it: only an enabled button on an active object runs its listeners.</summary>
+		public void OnPointerClick(EventSystems.PointerEventData eventData) { if (isActiveAndEnabled) onClick.Invoke(); }
+	}
 }
 
 namespace UnityEngine.EventSystems
@@ -63,6 +77,7 @@ namespace UnityEngine.EventSystems
 	public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
 	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
 	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 }
 
 namespace UnityEngine.SceneManagement
