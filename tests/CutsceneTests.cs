@@ -345,8 +345,8 @@ public class CutsceneTests
 	}
 
 	// Job 40: the skip button, clicked (OnMouseDown, as the engine sends it) or pointed at and pressed with the pad
-	// (MouseGawari's ray, then RTskip.OnMouseGawari), ends the running cutscene by its NowPlayRT through its RTEV_*_End: the same end state as the
-	// play-through above. Before any cutscene runs (NowPlayRT 0) the button does nothing.
+	// (MouseGawari's ray, then RTskip.OnMouseGawari), ends the running cutscene by its NowPlayRT through its
+	// RTEV_*_End: the same end state as the play-through above. Before any cutscene runs (NowPlayRT 0) the button does nothing.
 	[Theory]
 	[InlineData("haruStand", "", 0, false, "kamen_ON", "Scene_Mori")]
 	[InlineData("MonClose", "RTEV_MonClose1", 1, true, "mon_Opened", "Scene")]
@@ -376,8 +376,7 @@ public class CutsceneTests
 			Watch(5f);
 			Assert.NotEqual(0, global.NowPlayRT);
 
-			if (pad) { Input.mousePosition = Scenes.OnScreen("GUI/skipUI"); Engine.Step(); ExamineTests.Press("CheckObject"); }
-			else skip.SendMessage("OnMouseDown");
+			if (pad) TitleTests.Click(Scenes.OnScreen("GUI/skipUI")); else skip.SendMessage("OnMouseDown");
 			Watch(3f);
 
 			AssertEndState(global, flag, next);

@@ -381,10 +381,8 @@ public class FinalBossTests : LoggedTests
 			Assert.True(GameObject.Find("GUI").transform.GetChild(74).gameObject.activeSelf);
 			SceneKit.NoExceptionsFrom("Ending");
 			// Back (the 3D button under the GUI camera) returns to the title.
-			SceneManager.sceneLoaded += (scene, mode) => { if (scene.name == "Title") Scenes.Title(); };
-			Input.mousePosition = Scenes.OnScreen("Btn_Back_model");
-			Engine.Run(2);
-			ExamineTests.Press("CheckObject");
+			SceneManager.sceneLoaded += TitleTests.BuildTitle;
+			TitleTests.Click(Scenes.OnScreen("Btn_Back_model"));
 			Engine.Run(2);
 			Assert.Equal("Title", SceneManager.GetActiveScene().name);
 			Assert.Empty(SceneKit.Exceptions);

@@ -48,7 +48,7 @@ public class TitleTests : IDisposable
 
 	static void ForgetSaveData() { typeof(SaveData).GetField("data", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null); }
 
-	static void BuildTitle(Scene scene, LoadSceneMode mode) { if (scene.name == "Title") Scenes.Title(); }
+	internal static void BuildTitle(Scene scene, LoadSceneMode mode) { if (scene.name == "Title") Scenes.Title(); }
 
 	/// <summary>The player starts the game: the title scene loads; "Title" loaded again later builds it again.</summary>
 	static GlobalSet StartTitle(Action extra = null)
@@ -65,7 +65,7 @@ public class TitleTests : IDisposable
 	static string Caption(string button) { return GameObject.Find("Canvas1/" + button).GetComponentInChildren<Text>().text; }
 
 	/// <summary>The mouse over a screen point, then CheckObject pressed and let go.</summary>
-	static void Click(Vector3 screenPoint)
+	internal static void Click(Vector3 screenPoint)
 	{
 		Input.mousePosition = screenPoint;
 		Engine.Run(2);

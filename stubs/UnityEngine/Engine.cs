@@ -280,35 +280,37 @@ namespace UnityEngine
 			return go;
 		}
 
-		internal static bool Serialized(FieldInfo f)
+		/// <summary>The fields Unity serializes on a script, its base scripts' included: public or [SerializeField].</summary>
+		internal static IEnumerable<FieldInfo> SerializedFields(Type type)
 		{
-			return (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0;
+			for (Type t = type; t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0)
+						yield return f;
 		}
 
 		static void CopyFields(MonoBehaviour from, MonoBehaviour to, Dictionary<Object, Object> map)
 		{
-			for (Type t = from.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			foreach (FieldInfo f in SerializedFields(from.GetType()))
+			{
+				object v = f.GetValue(from);
+				if (v is Object o && map.TryGetValue(o, out Object mapped)) v = mapped;
+				else if (v is IList list && f.FieldType.IsArray)
 				{
-					if (!Serialized(f)) continue;
-					object v = f.GetValue(from);
-					if (v is Object o && map.TryGetValue(o, out Object mapped)) v = mapped;
-					else if (v is IList list && f.FieldType.IsArray)
-					{
-						var arr = (Array)((Array)list).Clone();
-						for (int i = 0; i < arr.Length; i++) if (arr.GetValue(i) is Object e && map.TryGetValue(e, out Object m)) arr.SetValue(m, i);
-						v = arr;
-					}
-					else if (v is IList l && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
-					{
-						Type et = f.FieldType.GetGenericArguments()[0];
-						if (et.IsGenericType && et.GetGenericTypeDefinition() == typeof(List<>)) continue;
-						var nl = (IList)Activator.CreateInstance(f.FieldType);
-						foreach (object e in l) nl.Add(e is Object eo && map.TryGetValue(eo, out Object m) ? m : e);
-						v = nl;
-					}
-					f.SetValue(to, v);
+					var arr = (Array)((Array)list).Clone();
+					for (int i = 0; i < arr.Length; i++) if (arr.GetValue(i) is Object e && map.TryGetValue(e, out Object m)) arr.SetValue(m, i);
+					v = arr;
 				}
+				else if (v is IList l && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+				{
+					Type et = f.FieldType.GetGenericArguments()[0];
+					if (et.IsGenericType && et.GetGenericTypeDefinition() == typeof(List<>)) continue;
+					var nl = (IList)Activator.CreateInstance(f.FieldType);
+					foreach (object e in l) nl.Add(e is Object eo && map.TryGetValue(eo, out Object m) ? m : e);
+					v = nl;
+				}
+				f.SetValue(to, v);
+			}
 		}
 
 		// ---- messages ----

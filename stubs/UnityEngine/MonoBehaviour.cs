@@ -11,9 +11,8 @@ namespace UnityEngine
 		/// <summary>As in Unity, a serialized string field is never null: an unset one is "".</summary>
 		protected MonoBehaviour()
 		{
-			for (System.Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (f.FieldType == typeof(string) && Engine.Serialized(f) && f.GetValue(this) == null) f.SetValue(this, "");
+			foreach (FieldInfo f in Engine.SerializedFields(GetType()))
+				if (f.FieldType == typeof(string) && f.GetValue(this) == null) f.SetValue(this, "");
 		}
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
