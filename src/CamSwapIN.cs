@@ -339,8 +339,8 @@ public class CamSwapIN : MonoBehaviour {
 						NowCamScript.NowCamera = gameObject;
 						//2f02だけカメラを移動させる
 						pos = transform.position;
-						PCx = 12.9f + (PC.transform.position.x-12.9f)*0.6f;
-						transform.position = new Vector3(PCx,pos.y,pos.z);
+						distCP = Vector3.Distance(transform.position,PC.transform.position);
+						transform.position = new Vector3(pos.x,6.4f-distCP*0.05f,pos.z);
 					}else{
 						CompCam.enabled = false;
 						CamAudioListener.enabled = false;
