@@ -548,7 +548,7 @@ public class CamSwapOut : MonoBehaviour {
     /// Here the camera recorded in NowCam turns itself back on, keeping the previous view.
     /// </summary>
     void LateUpdate() {
-        if (this.GlobalSetScript.EVcamfrag == 200) {
+        if (this.GlobalSetScript.EVcamfrag == 200 || (this.GlobalSetScript.EVcamfrag >= 40 && this.GlobalSetScript.EVcamfrag <= 42)) {
             return;
         }
 
