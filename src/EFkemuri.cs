@@ -18,7 +18,7 @@ public class EFkemuri : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only the latest clone is kept in the fields, and the coroutine works through those fields.
+	/// Only the latest clone is kept in the fields, and each coroutine holds on to the clone it started with.
 	/// </summary>
 	public void cloneKemuri ( string kemuriName , Vector3 kemuriPos , float kemuriSize ){
 		ef_kemuri = (GameObject)Instantiate (ef_kemuri_prfb);
@@ -32,19 +32,21 @@ public class EFkemuri : MonoBehaviour {
 	}
 	IEnumerator CorKemuri (){
 		float offsetKemuri = 0.0833f;
-		kemuriRend.material.mainTextureOffset = new Vector2 (0, 0);
-		kemuriRend.enabled = true;
+		GameObject kemuri = ef_kemuri;
+		Renderer rend = kemuriRend;
+		rend.material.mainTextureOffset = new Vector2 (0, 0);
+		rend.enabled = true;
 		// Each step moves the offset by 0.0833 every three fixed updates, so about 11 steps reach
 		// 0.916. While the message text is not empty, the offset does not move and the clone stays
 		// alive.
-		while (kemuriRend.material.mainTextureOffset.x < 0.916f) {
+		while (rend.material.mainTextureOffset.x < 0.916f) {
 			yield return new WaitForFixedUpdate ();
 			yield return new WaitForFixedUpdate ();
 			yield return new WaitForFixedUpdate ();
 			if (messageText.text == string.Empty) {
-				kemuriRend.material.mainTextureOffset = kemuriRend.material.mainTextureOffset + new Vector2 (offsetKemuri, 0);
+				rend.material.mainTextureOffset = rend.material.mainTextureOffset + new Vector2 (offsetKemuri, 0);
 			}
 		}
-		Destroy (ef_kemuri);
+		Destroy (kemuri);
 	}
 }
