@@ -47,6 +47,8 @@ public class EFshibuki : MonoBehaviour {
 		StartCoroutine ("CorShibuki1");
 	}
 	IEnumerator CorShibuki1 (){
+		GameObject ef_shibuki1 = this.ef_shibuki1;
+		Renderer shibuki1Rend = this.shibuki1Rend;
 		float offsetShibuki1 = 0.05f;
 		shibuki1Rend.material.mainTextureOffset = new Vector2 (0, 0);
 		shibuki1Rend.enabled = true;
@@ -80,6 +82,8 @@ public class EFshibuki : MonoBehaviour {
 		StartCoroutine ("CorShibuki2");
 	}
 	IEnumerator CorShibuki2 (){
+		GameObject ef_shibuki2 = this.ef_shibuki2;
+		Renderer shibuki2Rend = this.shibuki2Rend;
 		float offsetShibuki2 = 0.05f;
 		shibuki2Rend.material.mainTextureOffset = new Vector2 (0, 0);
 		shibuki2Rend.enabled = true;
