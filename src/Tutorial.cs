@@ -325,8 +325,8 @@ public class Tutorial : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Hits on any target go through thisMato, so if a second hit comes within 1 s, both queued
-	/// calls act on the newer target.
+	/// Hits on any target go through thisMato; each queued removal keeps the target it was queued
+	/// for and sets thisMato back to it before acting.
 	/// </summary>
 	public void matoColData (GameObject WhatMato, GameObject WhatB, Vector3 WhereP) {
 		thisMato = WhatMato;
@@ -346,7 +346,15 @@ public class Tutorial : MonoBehaviour {
 		}
 		// Turning the target to face the player waits 0.033 s, about one frame, after the hit.
 		Invoke ("matoMukiAwase", 0.033f);
-		Invoke ("RTEV_Tutorial_matoRemove", 1.000f);
+		StartCoroutine (matoRemoveDelay (WhatMato));
+	}
+
+	IEnumerator matoRemoveDelay (GameObject mato) {
+		yield return new WaitForSeconds (1.000f);
+		// The skip's CancelInvoke does not reach this wait, so it checks the skip itself.
+		if (RTskipFrag_Tutorial) {yield break;}
+		thisMato = mato;
+		RTEV_Tutorial_matoRemove ();
 	}
 
 	void matoMukiAwase () {

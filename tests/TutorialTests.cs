@@ -122,10 +122,10 @@ public class TutorialTests
 		Assert.Equal("manual_jingi_E", Panel());
 		Confirm();
 
-		// A hit is taken down a second later (a second hit within it would act on the newer target only).
+		// Each hit target is taken down a second later, also when the other is hit within that second.
 		Hit("mato_2", "ef_kagami");
 		Assert.Contains(GameObject.Find("mato_2").GetComponent<AudioSource>().oneShots, c => c.name == "SE_KGhit");
-		Watch(1.2f);
+		Watch(0.5f);
 		Hit("mato_3", "ef_bomb1");
 		Assert.Contains(GameObject.Find("mato_3").GetComponent<AudioSource>().oneShots, c => c.name == "SE_MThit");
 		Watch(12f);
