@@ -54,7 +54,8 @@ public class eventSE : MonoBehaviour {
 			break;
 		case "OFF":
 			audioS.loop = false;
-			audioS.PlayOneShot(SE_EVclip[0], onryou);
+			audioS.volume = onryou;
+			audioS.PlayOneShot(SE_EVclip[0]);
 			break;
 		case "NoLayer":
 			audioS.loop = false;
