@@ -89,37 +89,37 @@ public class iconClick : MonoBehaviour
 			// text. The grid is x -91.97 or -90.97 (column 0 or 1) by y -1.14, -2.14, -3.15 or
 			// -4.15 (row 0 to 3), and the slot index is row * 2 + column.
 			if (this.transform.position == new Vector3 (-91.97f, -1.14f, 0)) {
-					// Column 7 of the slot's item row supplies the hover text. Unlike
-					// OnMouseEnterGawari, this shows the whole string without picking a language.
-					bikouText.text = GlobalSetScript.itemUDList [0] [7];
+					// Column 7 of the slot's item row supplies the hover text. As in
+					// OnMouseEnterGawari, the part for the current language is shown.
+					bikouText.text = LangText (GlobalSetScript.itemUDList [0] [7]);
 				}
 
 			if (this.transform.position == new Vector3 (-90.97f, -1.14f, 0)) {
-					bikouText.text = GlobalSetScript.itemUDList [1] [7];
+					bikouText.text = LangText (GlobalSetScript.itemUDList [1] [7]);
 				}
 
 			if (this.transform.position == new Vector3 (-91.97f, -2.14f, 0)) {
-					bikouText.text = GlobalSetScript.itemUDList [2] [7];
+					bikouText.text = LangText (GlobalSetScript.itemUDList [2] [7]);
 				}
 
 			if (this.transform.position == new Vector3 (-90.97f, -2.14f, 0)) {
-					bikouText.text = GlobalSetScript.itemUDList [3] [7];
+					bikouText.text = LangText (GlobalSetScript.itemUDList [3] [7]);
 				}
 
 			if (this.transform.position == new Vector3 (-91.97f, -3.15f, 0)) {
-					bikouText.text = GlobalSetScript.itemUDList [4] [7];
+					bikouText.text = LangText (GlobalSetScript.itemUDList [4] [7]);
 				}
 
 			if (this.transform.position == new Vector3 (-90.97f, -3.15f, 0)) {
-					bikouText.text = GlobalSetScript.itemUDList [5] [7];
+					bikouText.text = LangText (GlobalSetScript.itemUDList [5] [7]);
 				}
 
 			if (this.transform.position == new Vector3 (-91.97f, -4.15f, 0)) {
-					bikouText.text = GlobalSetScript.itemUDList [6] [7];
+					bikouText.text = LangText (GlobalSetScript.itemUDList [6] [7]);
 				}
 
 			if (this.transform.position == new Vector3 (-90.97f, -4.15f, 0)) {
-					bikouText.text = GlobalSetScript.itemUDList [7] [7];
+					bikouText.text = LangText (GlobalSetScript.itemUDList [7] [7]);
 				}
 		}
 
@@ -358,6 +358,14 @@ public class iconClick : MonoBehaviour
 		} else {
 			bikouText.text = sAA [GlobalSetScript.LangN];
 		}
+	}
+
+	private string LangText(string s)
+	{
+		if (s.IndexOf ('/') == -1) {
+			return s;
+		}
+		return s.Split ('/') [GlobalSetScript.LangN];
 	}
 
 	public void OnMouseExitGawari(){

@@ -78,6 +78,9 @@ public class ItemDoorTests
 		Input.mousePosition = GuiCamera().WorldToScreenPoint(icon.transform.position);
 		Engine.Step();
 		Assert.Equal("Recovery medicine.", GameObject.Find("bikou").GetComponent<Text>().text);
+		GameObject.Find("bikou").GetComponent<Text>().text = null;
+		icon.SendMessage("OnMouseEnter");   // as the engine sends it when the pointer enters the icon
+		Assert.Equal("Recovery medicine.", GameObject.Find("bikou").GetComponent<Text>().text);
 		Assert.Empty(errors);
 	}
 
