@@ -45,8 +45,8 @@ public class ishiCollde2 : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// ef_shibuki and shibukiRend are single fields, so a second hit before the first effect ends
-	/// replaces them for both coroutines.
+	/// ef_shibuki and shibukiRend are single fields, so each coroutine keeps its own copies of
+	/// them taken when it starts.
 	/// </summary>
 	void cloneIshiShibuki(string shibukiName, Vector3 shibukiPos, float shibukiSize)
 	{
@@ -64,13 +64,15 @@ public class ishiCollde2 : MonoBehaviour
 	IEnumerator CorIshiShibuki()
 	{
 		float offsetShibuki1 = 0.05f;
-		shibukiRend.material.mainTextureOffset = new Vector2(0, 0);
-		shibukiRend.enabled = true;
+		GameObject myShibuki = ef_shibuki;
+		Renderer myRend = shibukiRend;
+		myRend.material.mainTextureOffset = new Vector2(0, 0);
+		myRend.enabled = true;
 
 		// Each step waits three fixed updates and adds 0.05 to x, which takes about 19 steps from
 		// 0 to 0.95. The offset holds while the message text is non-empty, pausing the effect
 		// during dialogue.
-		while (shibukiRend.material.mainTextureOffset.x < 0.95f)
+		while (myRend.material.mainTextureOffset.x < 0.95f)
 		{
 			yield return new WaitForFixedUpdate();
 			yield return new WaitForFixedUpdate();
@@ -78,11 +80,11 @@ public class ishiCollde2 : MonoBehaviour
 
 			if (messageText.text == string.Empty)
 			{
-				shibukiRend.material.mainTextureOffset += new Vector2(offsetShibuki1, 0);
+				myRend.material.mainTextureOffset += new Vector2(offsetShibuki1, 0);
 			}
 		}
 
-		Destroy(ef_shibuki);
+		Destroy(myShibuki);
 		yield break;
 	}
 	void Update()
