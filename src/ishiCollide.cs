@@ -47,6 +47,11 @@ public class ishiCollide : MonoBehaviour
 	/// </summary>
 	public void cloneIshiKemuri(string kemuriName, Vector3 kemuriPos, float kemuriSize)
 	{
+		CancelInvoke("InvRepIshiKemuri");
+		if (ishiKemuri != null)
+		{
+			Destroy(ishiKemuri);
+		}
 		ishiKemuri = Instantiate(ishiKemuri_prfb) as GameObject;
 		ishiKemuri.name = kemuriName;
 		ishiKemuri.transform.position = kemuriPos;
