@@ -36,6 +36,7 @@ public class jtControl : MonoBehaviour {
 
 	//プレイヤー
 	float distEP;
+	bool jtHaniSelf;	//自身が範囲フラグを立てたか
 	GameObject Global_Null;
 	GlobalSet GlobalSetScript;
 	Text messageText;
@@ -272,13 +273,16 @@ public class jtControl : MonoBehaviour {
 				//カメラ内にいるなら
 				if (CamInOutScript.CamInOutfrag) {
 					PCmotionScript.jtHaniFlag = true;
+					jtHaniSelf = true;
 				}
 				else {
-					PCmotionScript.jtHaniFlag = false;
+					if (jtHaniSelf) PCmotionScript.jtHaniFlag = false;
+					jtHaniSelf = false;
 				}
 			}
 			else {
-				PCmotionScript.jtHaniFlag = false;
+				if (jtHaniSelf) PCmotionScript.jtHaniFlag = false;
+				jtHaniSelf = false;
 			}
 		}
 
