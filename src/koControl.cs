@@ -171,6 +171,10 @@ public class koControl : MonoBehaviour
 				// 0.04 per fixed step reaches alpha 1 in about 25 steps.
 				koRend.sharedMaterial.color += new Color (0, 0, 0, 0.04f);
 				yield return new WaitForFixedUpdate ();
+				if (enActionFrag >= 4) {
+					dmFadeINRunning = false;
+					yield break;
+				}
 			}
 
 		koRend.sharedMaterial.color = new Color (0, 0, 0, 1);

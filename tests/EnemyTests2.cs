@@ -206,6 +206,38 @@ public partial class EnemyTests
 		Assert.Empty(log);
 	}
 
+	/// <summary>Scene_IN's world with ko on IN_yk3F and ko2 in the hanging scroll by IN_yk2F04.</summary>
+	static void KoWorld()
+	{
+		object[] ghost = { "kageOnna/root/col_ko", typeof(BoxCollider), typeof(SetPropaty), typeof(koCollide), "ko_model", typeof(SkinnedMeshRenderer), "ko_kage", "ko_eye" };
+		GameObject ko = En.Prefab("ko", new[] { typeof(Animator), typeof(AudioSource), typeof(koControl) }, ghost.Concat(new object[] { "ko_fusuma", "ko_fusuma_b" }).ToArray());
+		GameObject ko2 = En.Prefab("ko2", new[] { typeof(Animator), typeof(AudioSource), typeof(ko2Control) }, ghost);
+		ko2.transform.position = new Vector3(100, 5, 0);
+		koSet set = En.World<koSet>("IN_World", "ko_prfb", ko);
+		Scenes.Set(set, "ko2_prfb", ko2);
+		En.Node(Scenes.Obj("Scene_IN", null).transform, "kakejiku_D/col_kkjkD").gameObject.AddComponent<BoxCollider>().gameObject.AddComponent<kkjkCollide>();
+		En.Floor("IN_yk3F", new Vector3(0, 10, 0));
+		En.Floor("IN_yk2F04", new Vector3(100, 4, 0));
+	}
+
+	// Job 29: ko killed while it fades in stays dead: it does not go on to show and fade with the player's look.
+	[Fact]
+	public void KoKilledWhileFadingInStaysDead()
+	{
+		var log = En.Exceptions();
+		Load("Scene_IN", KoWorld, "kaidan2_Down", "kisaka_Opened");
+		GameObject ko = GameObject.Find("ko");
+		Material koLook = ko.transform.Find("ko_model").GetComponent<Renderer>().sharedMaterial;
+		En.Stand(new Vector3(0, 10.5f, -3), 10);
+		Assert.True(En.Until(() => koLook.color.a > 0, 1));
+		En.Hit(ko.transform.Find("kageOnna/root/col_ko").gameObject);
+		Assert.True(ko.GetComponent<Animator>().IsTriggerSet("koGoDead"));
+		En.PC.transform.eulerAngles = new Vector3(0, 180, 0);
+		Engine.RunSeconds(1);
+		Assert.Equal(1, koLook.color.a);
+		Assert.Empty(log);
+	}
+
 	// Job 29: ko and ko2, the shadow women. ko (3F) shows when the player on IN_yk3F looks north and fades when
 	// they look away; ko2 (2F) shows in the hanging scroll when the player on IN_yk2F04 steps back from it, and
 	// the scroll's collider (kkjkCollide) takes the hits. Each: children 0-3, kageOnna/root/col_ko the body.
@@ -213,18 +245,7 @@ public partial class EnemyTests
 	public void KoShowsWhenLookedAtAndKo2WhenSteppedBackFromEachGuardsWhileUnseenAndDiesToOneSlash()
 	{
 		var log = En.Exceptions();
-		Load("Scene_IN", () =>
-		{
-			object[] ghost = { "kageOnna/root/col_ko", typeof(BoxCollider), typeof(SetPropaty), typeof(koCollide), "ko_model", typeof(SkinnedMeshRenderer), "ko_kage", "ko_eye" };
-			GameObject ko = En.Prefab("ko", new[] { typeof(Animator), typeof(AudioSource), typeof(koControl) }, ghost.Concat(new object[] { "ko_fusuma", "ko_fusuma_b" }).ToArray());
-			GameObject ko2 = En.Prefab("ko2", new[] { typeof(Animator), typeof(AudioSource), typeof(ko2Control) }, ghost);
-			ko2.transform.position = new Vector3(100, 5, 0);
-			koSet set = En.World<koSet>("IN_World", "ko_prfb", ko);
-			Scenes.Set(set, "ko2_prfb", ko2);
-			En.Node(Scenes.Obj("Scene_IN", null).transform, "kakejiku_D/col_kkjkD").gameObject.AddComponent<BoxCollider>().gameObject.AddComponent<kkjkCollide>();
-			En.Floor("IN_yk3F", new Vector3(0, 10, 0));
-			En.Floor("IN_yk2F04", new Vector3(100, 4, 0));
-		}, "kaidan2_Down", "kisaka_Opened");
+		Load("Scene_IN", KoWorld, "kaidan2_Down", "kisaka_Opened");
 		GameObject ko = GameObject.Find("ko"), ko2 = GameObject.Find("ko2");
 		Material koLook = ko.transform.Find("ko_model").GetComponent<Renderer>().sharedMaterial;
 		GameObject body = ko.transform.Find("kageOnna/root/col_ko").gameObject;
