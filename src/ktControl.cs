@@ -434,7 +434,9 @@ public class ktControl : MonoBehaviour {
 	//戻るときにクルんしてるので正面に戻す
 	void ENmotoRot () {
 		KT.transform.localEulerAngles = new Vector3 ( 0 , 0 , 0 );
-		enActionFrag = 0;
+		if ( enActionFrag != 5 ) {
+			enActionFrag = 0;
+		}
 	} //ENmotoRot終わり //
 
 

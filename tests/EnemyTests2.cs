@@ -14,19 +14,7 @@ public partial class EnemyTests
 	public void KtIsTintedForTheCaveHoversTurnsAndPecksDiesToTwoSlashesAndIsRemovedOnLeavingTheArea()
 	{
 		var log = En.Exceptions();
-		Load("Scene_Dou", () =>
-		{
-			GameObject kt = En.Prefab("kt", new[] { typeof(ktControl) },
-				"KT", typeof(Animator), typeof(ktAnimEnd), "KT/karaten/koshi", "KT/kt_body", typeof(SkinnedMeshRenderer),
-				"KT/kt_model", typeof(SkinnedMeshRenderer), typeof(CamInOut), "KT/kt_geta", typeof(SkinnedMeshRenderer), "KT/kt_kesa", typeof(SkinnedMeshRenderer),
-				"KT/col_kt", typeof(MeshCollider), typeof(AudioSource), typeof(ktCollide), "KT/col_kt/colAT_kt", typeof(BoxCollider),
-				"KT/ktShadowProjector", typeof(KagePos_kt));
-			Scenes.Set(kt.GetComponentInChildren<KagePos_kt>(), "NullktKoshi", kt.transform.Find("KT/karaten/koshi").gameObject);
-			ktSet set = En.World<ktSet>("Dou_World", "kt_prfb", kt);
-			Scenes.Set(set, "gengonKT_prfb", Engine.MakePrefab(new GameObject("gengonKT")));
-			Scenes.Set(set, "motoKT_prfb", Engine.MakePrefab(new GameObject("motoKT")));
-			En.Area("Dou_01"); En.Area("Dou_02");
-		});
+		Load("Scene_Dou", KtWorld);
 		GameObject kt1 = GameObject.Find("kt1"), KT = kt1.transform.Find("KT").gameObject, model = KT.transform.Find("kt_model").gameObject;
 		Assert.Equal(new Color(0.8f, 0.8f, 0.8f, 1), model.GetComponent<Renderer>().sharedMaterial.GetColor("_Color"));
 
@@ -59,6 +47,45 @@ public partial class EnemyTests
 		Engine.Run(2);
 		Assert.False(model2.activeSelf, "the one still up is removed");
 		Assert.Equal(Vector3.zero, kt2.transform.Find("KT").localScale);
+		Assert.Empty(log);
+	}
+
+	/// <summary>Scene_Dou's world with two kt (kt1, kt2) in the areas Dou_01 and Dou_02.</summary>
+	static void KtWorld()
+	{
+		GameObject kt = En.Prefab("kt", new[] { typeof(ktControl) },
+			"KT", typeof(Animator), typeof(ktAnimEnd), "KT/karaten/koshi", "KT/kt_body", typeof(SkinnedMeshRenderer),
+			"KT/kt_model", typeof(SkinnedMeshRenderer), typeof(CamInOut), "KT/kt_geta", typeof(SkinnedMeshRenderer), "KT/kt_kesa", typeof(SkinnedMeshRenderer),
+			"KT/col_kt", typeof(MeshCollider), typeof(AudioSource), typeof(ktCollide), "KT/col_kt/colAT_kt", typeof(BoxCollider),
+			"KT/ktShadowProjector", typeof(KagePos_kt));
+		Scenes.Set(kt.GetComponentInChildren<KagePos_kt>(), "NullktKoshi", kt.transform.Find("KT/karaten/koshi").gameObject);
+		ktSet set = En.World<ktSet>("Dou_World", "kt_prfb", kt);
+		Scenes.Set(set, "gengonKT_prfb", Engine.MakePrefab(new GameObject("gengonKT")));
+		Scenes.Set(set, "motoKT_prfb", Engine.MakePrefab(new GameObject("motoKT")));
+		En.Area("Dou_01"); En.Area("Dou_02");
+	}
+
+	// Job 31: a kt killed while it turns back from the player (state 2, its return to idle still pending) stays dead.
+	[Fact]
+	public void KtKilledWhileTurningBackStaysDead()
+	{
+		var log = En.Exceptions();
+		Load("Scene_Dou", KtWorld);
+		GameObject kt1 = GameObject.Find("kt1"), KT = kt1.transform.Find("KT").gameObject, model = KT.transform.Find("kt_model").gameObject;
+		En.Enter("Dou_01");
+		Engine.Run(2);
+		En.Stand(kt1.transform.position + new Vector3(3, 0, 0));
+		Assert.True(En.Until(() => model.activeSelf, 0.1f));
+		Engine.Step();
+		model.SendMessage("OnBecameVisible");
+		Engine.Step();
+		En.Stand(kt1.transform.position + new Vector3(10, 0, 0));
+		Engine.Step();
+		En.Hit(KT.transform.Find("col_kt").gameObject, "ef_kagami");
+		Assert.True(KT.GetComponent<Animator>().IsTriggerSet("ktGoDead"));
+		KT.SendMessage("deadAfter_Rev");
+		Engine.RunSeconds(1);
+		Assert.False(model.activeSelf);
 		Assert.Empty(log);
 	}
 
