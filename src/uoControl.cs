@@ -369,12 +369,15 @@ public class uoControl : MonoBehaviour
 			}
 		}
 
+		Vector3 idouDirection = moveDirection;
 		if(GlobalSetScript.joutaiList.Contains("soutaiIDOU") == true){
-			moveDirection *= 1.5f;
+			idouDirection.x *= 1.5f;
+			idouDirection.z *= 1.5f;
 		}
 
 		moveDirection.y -= gravity * Time.deltaTime;
-		ENcontroller.Move(moveDirection * Time.deltaTime);
+		idouDirection.y = moveDirection.y;
+		ENcontroller.Move(idouDirection * Time.deltaTime);
 
 		//プレイヤが範囲外に出ようとしたらレッツラゴー
 		if(distCP >= 6.4f){

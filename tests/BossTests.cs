@@ -294,6 +294,41 @@ public class BossTests : LoggedTests
 		cam.AddComponent<ushioniIN>().PCprfb = BodyPrefab("PCRT");
 	}
 
+	/// <summary>The player walks into the boss wall and uo's intro plays to the raised boss bar; returns the bar.</summary>
+	static Transform Boss1Intro()
+	{
+		Engine.Run(3);
+		GameObject pc = GameObject.Find("PC");
+		pc.SendMessage("OnTriggerEnter", GameObject.Find("enSetCol_Boss1").GetComponent<Collider>());
+		Assert.Equal(1000, Global.EVcamfrag);
+		Assert.Equal(7, Global.NowPlayRT);
+		Assert.True(GameObject.Find("uo/uo_model").activeSelf);
+		Engine.RunSeconds(9);
+		Event("camTempLegacy", "RTEV_ushioniIN2");
+		Engine.RunSeconds(2);
+		Event("camTempLegacy", "RTEV_ushioniIN_End");
+		Engine.RunSeconds(1.1f);
+		return BossBarRaised();
+	}
+
+	// Job 36: in the relative-move state (soutaiIDOU) uo charges at one and a half times its pace, not faster and
+	// faster step after step.
+	[Fact]
+	public void Boss1ChargesAtItsPaceInTheRelativeMoveState()
+	{
+		LoadOuterBattle("Battle_Boss1", OutBoss);
+		try
+		{
+			Global.joutaiList.Add("soutaiIDOU");
+			Boss1Intro();
+			GameObject uo = GameObject.Find("uo");
+			uo.GetComponent<uoControl>().moveSpeed_Out = 3;
+			Engine.RunSeconds(5);
+			Assert.True(Vector3.Distance(uo.transform.position, GameObject.Find("PC").transform.position) < 20);
+		}
+		finally { DumpLog(); }
+	}
+
 	// Job 36: with Battle_Boss1 the player walks into the boss wall of the outer grounds; PCcollide starts uo's
 	// intro, whose end raises the boss bar; weapon hits on the head empty it (the body guards), and uo's death
 	// events record Clear_Boss1 and load Scene_Non.
@@ -303,18 +338,7 @@ public class BossTests : LoggedTests
 		var loaded = LoadOuterBattle("Battle_Boss1", OutBoss);
 		try
 		{
-			Engine.Run(3);
-			GameObject pc = GameObject.Find("PC");
-			pc.SendMessage("OnTriggerEnter", GameObject.Find("enSetCol_Boss1").GetComponent<Collider>());
-			Assert.Equal(1000, Global.EVcamfrag);
-			Assert.Equal(7, Global.NowPlayRT);
-			Assert.True(GameObject.Find("uo/uo_model").activeSelf);
-			Engine.RunSeconds(9);
-			Event("camTempLegacy", "RTEV_ushioniIN2");
-			Engine.RunSeconds(2);
-			Event("camTempLegacy", "RTEV_ushioniIN_End");
-			Engine.RunSeconds(1.1f);
-			Transform bar = BossBarRaised();
+			Transform bar = Boss1Intro();
 			Engine.RunSeconds(4);
 
 			Collider slash = GameObject.Find("ef_slash").GetComponent<Collider>();
