@@ -1424,7 +1424,7 @@ public class CamSwapDou : MonoBehaviour
     void LateUpdate()
     {
 
-        if (GlobalSetScript.EVcamfrag == 200)
+        if (GlobalSetScript.EVcamfrag == 200 || (GlobalSetScript.EVcamfrag >= 40 && GlobalSetScript.EVcamfrag <= 42))
         {
             return;
         }//リザルト,Clear文字出現

@@ -483,7 +483,7 @@ public class CamSwapMori : MonoBehaviour
 	/// </summary>
 	void LateUpdate(){
 		
-		if(GlobalSetScript.EVcamfrag == 200){
+		if(GlobalSetScript.EVcamfrag == 200 || (GlobalSetScript.EVcamfrag >= 40 && GlobalSetScript.EVcamfrag <= 42)){
 			return;
 		}
 		if(messageText.text != string.Empty) return;//メッセージ表示中は反映しない
