@@ -50,6 +50,7 @@ public class dbControl : MonoBehaviour
     private bool dmAttack1Running;
     //プレイヤーとのまでの距離
     private float distEP;
+    private bool dbHaniSelf;    //自身が範囲フラグを立てたか
     //投槍の間隔時間
     private int kankaku;
     private GameObject Global_Null;
@@ -305,21 +306,25 @@ public class dbControl : MonoBehaviour
             if (DB.activeSelf == true)
             {
                 // dbHaniFlag tells the player script the creature is within 4 units and in view.
-                // Every other path clears it, including death and removal.
+                // Leaving that range clears it only if this creature set it; death and removal
+                // always clear it.
                 if (distEP >= 0.1f && distEP <= 4f)
                 {
                     if (CamInOutScript.CamInOutfrag == true)
                     {
                         PCmotionScript.dbHaniFlag = true;
+                        dbHaniSelf = true;
                     }
                     else
                     {
-                        PCmotionScript.dbHaniFlag = false;
+                        if (dbHaniSelf) PCmotionScript.dbHaniFlag = false;
+                        dbHaniSelf = false;
                     }
                 }
                 else
                 {
-                    PCmotionScript.dbHaniFlag = false;
+                    if (dbHaniSelf) PCmotionScript.dbHaniFlag = false;
+                    dbHaniSelf = false;
                 }
             }
             //ディグ（撤退）攻撃ここから

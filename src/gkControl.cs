@@ -22,6 +22,7 @@ public class gkControl : MonoBehaviour {
 	bool gkGamanFrag;
 	bool dmFadeRunning;
 	float distEP;
+	bool gkHaniSelf;	//自身が範囲フラグを立てたか
 
 	GameObject Global_Null;
 	GlobalSet GlobalSetScript;
@@ -359,11 +360,14 @@ public class gkControl : MonoBehaviour {
 			if (distEP >= 0.1f && distEP <= 2f) {
 				if (CamInOutScript.CamInOutfrag) {
 					PCmotionScript.gkHaniFlag = true;
+					gkHaniSelf = true;
 				} else {
-					PCmotionScript.gkHaniFlag = false;
+					if (gkHaniSelf) PCmotionScript.gkHaniFlag = false;
+					gkHaniSelf = false;
 				}
 			} else {
-				PCmotionScript.gkHaniFlag = false;
+				if (gkHaniSelf) PCmotionScript.gkHaniFlag = false;
+				gkHaniSelf = false;
 			}
 
 		}//if (gkModel.activeSelf)

@@ -18,6 +18,7 @@ public class hmControl : MonoBehaviour
 	private float gravity = 20.0f;									// hmの重力
 	private bool dmSetFrag, hmGamanFrag, enDamageFrag, dmFadeRunning; // フラグ
 	private float distEP;											// hmとPCとの距離
+	private bool hmHaniSelf;										// 自身が範囲フラグを立てたか
 
 	private GameObject Global_Null;									// Global_Null
 	private GlobalSet GlobalSetScript;								// GlobalSet
@@ -311,11 +312,14 @@ public class hmControl : MonoBehaviour
 			if(distEP >= 0.1f && distEP <= 2f) {						// もし、2メートル以内に居たら
 				if(CamInOutScript.CamInOutfrag == true) {				// ＆カメラが切りかわっていた（視点モードでなかったら）なら
 					PCmotionScript.hmHaniFlag = true;
+					hmHaniSelf = true;
 				}else {													// そうでなかったら
-					PCmotionScript.hmHaniFlag = false;
+					if(hmHaniSelf) PCmotionScript.hmHaniFlag = false;
+					hmHaniSelf = false;
 				}
 			}else {														// そうでなかったら（2メートル外だったら）
-				PCmotionScript.hmHaniFlag = false;
+				if(hmHaniSelf) PCmotionScript.hmHaniFlag = false;
+				hmHaniSelf = false;
 			}
 		}
 

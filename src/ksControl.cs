@@ -25,6 +25,7 @@ public class ksControl : MonoBehaviour {
     bool dmSetFrag;
     bool dmFadeRunning;
     float distEP;
+    bool ksHaniSelf;    //自身が範囲フラグを立てたか
     bool ksAshiotoFrag;
     float gravity = 20f;
 
@@ -382,15 +383,18 @@ public class ksControl : MonoBehaviour {
                 if (CamInOutScript.CamInOutfrag)
                 {
                     PCmotionScript.ksHaniFlag = true;
+                    ksHaniSelf = true;
                 }
                 else
                 {
-                    PCmotionScript.ksHaniFlag = false;
+                    if (ksHaniSelf) PCmotionScript.ksHaniFlag = false;
+                    ksHaniSelf = false;
                 }
             }
             else
             {
-                PCmotionScript.ksHaniFlag = false;
+                if (ksHaniSelf) PCmotionScript.ksHaniFlag = false;
+                ksHaniSelf = false;
             }
         }
 
