@@ -211,6 +211,9 @@ public class LookTests
 		Assert.Equal(0.6f, Shared(GameObject.Find("ef_hamon1")).color.a, 3);
 		Assert.Equal(new Color(0.25f, 0.25f, 0.25f), Shared(GameObject.Find("ef_hamon1")).GetColor("_EmissionColor"));
 
+		// A second smoke and splash while the first still play: each plays out and goes.
+		GameObject.Find("kemuriMaker").GetComponent<EFkemuri>().cloneKemuri("kemuri2", Vector3.zero, 1f);
+		GameObject.Find("shibukiMaker").GetComponent<EFshibuki>().cloneShibuki1("shibuki2", Vector3.zero, 1f);
 		GameObject.Find("message").GetComponent<Text>().text = "…";
 		float expX = exp.material.mainTextureOffset.x, kemuriX = kemuri.material.mainTextureOffset.x;
 		Engine.RunSeconds(0.3f);
@@ -220,8 +223,7 @@ public class LookTests
 
 		GameObject.Find("message").GetComponent<Text>().text = "";
 		Engine.RunSeconds(2f);
-		Assert.Null(GameObject.Find("kemuri1"));
-		Assert.Null(GameObject.Find("shibuki1"));
+		foreach (string clone in new[] { "kemuri1", "shibuki1", "kemuri2", "shibuki2" }) Assert.Null(GameObject.Find(clone));
 
 		Material ring = Shared(GameObject.Find("ef_hamon1"));
 		UnityEngine.SceneManagement.SceneManager.LoadScene("Scene_Non");
@@ -292,6 +294,10 @@ public class LookTests
 		Assert.True(GameObject.Find("ishi_hit").GetComponent<AudioSource>().isPlaying);
 		Assert.True(GameObject.Find("camShake_temp").GetComponentInChildren<Animator>().IsTriggerSet("goShake"));
 		Assert.Equal(new Vector3(5, 0, 5), GameObject.Find("camShake_temp").GetComponent<camShake>().ShakePos);
+		// A second hit while the first smoke and splash still play: none of them is left behind.
+		Engine.RunSeconds(0.2f);
+		GameObject.Find("ishi_hit").SendMessage("OnTriggerEnter", rock.GetComponent<Collider>());
+		GameObject.Find("ishi_hit2").SendMessage("OnTriggerEnter", rock.GetComponent<Collider>());
 
 		Engine.RunSeconds(2f);
 		Assert.Null(GameObject.Find("ishi_hit_Kemuri"));
