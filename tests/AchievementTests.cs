@@ -6,7 +6,7 @@ using Xunit;
 
 public class AchievementTests
 {
-	// Job 5: the callers (MonClose, PCsetUp, haruStand, Ending) call UnlockAchieve on Global_Null's GlobalSet.
+	// The callers (MonClose, PCsetUp, haruStand, Ending) call UnlockAchieve on Global_Null's GlobalSet.
 	[Fact]
 	public void UnlockAchieveStoresEachAchievementOnceAndOnlyWithSteam()
 	{

@@ -126,7 +126,7 @@ public class BossTests : LoggedTests
 		mOut.eyeFrashprfb = Prefab(new GameObject("eyeFrash", typeof(Animation)));
 	}
 
-	// Job 35: Battle_Boss0 on arriving in the forest starts the serpent's intro (lines from Book_mizuchiIN), which
+	// Battle_Boss0 on arriving in the forest starts the serpent's intro (lines from Book_mizuchiIN), which
 	// ends in Scene_Non and comes back to the fight; six weapon hits empty the boss bar, the defeat cutscene
 	// (Book_mizuchiOut) sets Clear_Boss0 and loads Scene_Non.
 	[Fact]
@@ -311,7 +311,7 @@ public class BossTests : LoggedTests
 		return BossBarRaised();
 	}
 
-	// Job 36: in the relative-move state (soutaiIDOU) uo charges at one and a half times its pace, not faster and
+	// In the relative-move state (soutaiIDOU) uo charges at one and a half times its pace, not faster and
 	// faster step after step.
 	[Fact]
 	public void Boss1ChargesAtItsPaceInTheRelativeMoveState()
@@ -329,7 +329,7 @@ public class BossTests : LoggedTests
 		finally { DumpLog(); }
 	}
 
-	// Job 36: with Battle_Boss1 the player walks into the boss wall of the outer grounds; PCcollide starts uo's
+	// With Battle_Boss1 the player walks into the boss wall of the outer grounds; PCcollide starts uo's
 	// intro, whose end raises the boss bar; weapon hits on the head empty it (the body guards), and uo's death
 	// events record Clear_Boss1 and load Scene_Non.
 	[Fact]
@@ -413,7 +413,7 @@ public class BossTests : LoggedTests
 		cam.AddComponent<suikoIN>().PCprfb = BodyPrefab("PCRT");
 	}
 
-	// Job 37: with Battle_Boss2 the boss wall starts sk's intro (PCcollide → RTEV_suikoIN1); its end raises the
+	// With Battle_Boss2 the boss wall starts sk's intro (PCcollide → RTEV_suikoIN1); its end raises the
 	// boss bar; head hits with the weapons empty it, and sk's death events record Clear_Boss2 and load Scene_Non.
 	[Fact]
 	public void Boss2IntroFromTheWallAndFightClearSk()

@@ -6,7 +6,7 @@ using UnityEngine.PostProcessing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 20: each scene's cameras switch by the floor under the player, its position and the event state;
+/// <summary>Each scene's cameras switch by the floor under the player, its position and the event state;
 /// the follow camera; the shake.</summary>
 public class CameraTests
 {

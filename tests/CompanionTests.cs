@@ -18,7 +18,7 @@ public class CompanionTests
 			"jc_body1", "jc_ryoutedama", "jc_body3", "jc_body4", atama + "Wm_kimono_hair2", "jocyu/koshi/mune/ude_L/hiji_L/te_L");
 	}
 
-	// Job 23: jcSetUp spawns the maid from the flags; carried, she follows the player's input; eight hits while she is
+	// jcSetUp spawns the maid from the flags; carried, she follows the player's input; eight hits while she is
 	// attacked kill her, and her death ends in the game over screen.
 	[Fact]
 	public void MaidIsCarriedByInputAndHerDeathEndsTheGame()
@@ -69,7 +69,7 @@ public class CompanionTests
 			"gl_body4", "girl/koshi/mune/omamori");
 	}
 
-	// Job 23: the frog (keSetUp), the man (mnSetUp), the old man (roSetUp) and the girl (glSetUp) spawn where and when
+	// The frog (keSetUp), the man (mnSetUp), the old man (roSetUp) and the girl (glSetUp) spawn where and when
 	// their flags say, in their scene's tint.
 	[Fact]
 	public void CompanionsSpawnWhereTheirFlagsSayInTheSceneTint()

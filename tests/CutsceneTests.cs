@@ -10,7 +10,7 @@ using Rewired;
 using Xunit.Abstractions;
 
 /// <summary>
-/// Jobs 39 and 40: the story cutscenes on camTempLegacy. Each scene builder holds what the cutscene's scene would:
+/// The story cutscenes on camTempLegacy. Each scene builder holds what the cutscene's scene would:
 /// camTempLegacy (Animation, the cutscene script, EVcam01 as child 0 with its post-processing), the camera rig,
 /// the companions the cutscene moves and its prefabs (the cutscene body "PCRT" with the "woman" bones).
 /// Clip events are sent on camTempLegacy by SendMessage, as the engine sends them.
@@ -286,7 +286,7 @@ public class CutsceneTests
 		Assert.Empty(log);
 	}
 
-	// Job 39: each cutscene from its entry (sent on camTempLegacy as its caller sends it, or its own Start), through
+	// Each cutscene from its entry (sent on camTempLegacy as its caller sends it, or its own Start), through
 	// the clip events in order, to its end: the line in the player's language, NowPlayRT while it runs, then the
 	// player's parts 0-5 shown again (6 hidden), the story flag and the scene it hands over to.
 	[Theory]
@@ -344,7 +344,7 @@ public class CutsceneTests
 		finally { End(); }
 	}
 
-	// Job 40: the skip button, clicked (OnMouseDown, as the engine sends it) or pointed at and pressed with the pad
+	// The skip button, clicked (OnMouseDown, as the engine sends it) or pointed at and pressed with the pad
 	// (MouseGawari's ray, then RTskip.OnMouseGawari), ends the running cutscene by its NowPlayRT through its
 	// RTEV_*_End: the same end state as the play-through above. Before any cutscene runs (NowPlayRT 0) the button does nothing.
 	[Theory]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 25: db, the mud man (dorotabou). It stands in place; the shared builders are in EnemyTests.cs.
+// db, the mud man (dorotabou). It stands in place; the shared builders are in EnemyTests.cs.
 public class EnemyDbTests
 {
 	// Children 0-2 show and hide together: 0 DB (its animator, the animation events' dbAnimEnd, the model, the

@@ -140,7 +140,7 @@ public partial class EnemyTests
 		Engine.Run(2);
 	}
 
-	// Job 24: gk, the doll. Children 0-4 toggle together: 1 the model, 4 its shadow.
+	// gk, the doll. Children 0-4 toggle together: 1 the model, 4 its shadow.
 	[Fact]
 	public void GkAppearsChasesSwingsDiesToTwoSlashesAndIsRemovedAndReplacedOnLeavingTheArea()
 	{
@@ -190,7 +190,7 @@ public partial class EnemyTests
 		Assert.Empty(log);
 	}
 
-	// Job 26: hm. Children 0-5 show together (1 and 2 the two meshes, 5 the shadow); death and removal hide 0-4.
+	// hm. Children 0-5 show together (1 and 2 the two meshes, 5 the shadow); death and removal hide 0-4.
 	[Fact]
 	public void HmChasesAndSwingsIsRemovedOnLeavingTheAreaWithItsNearFlagClearedThenDiesToTwoSlashes()
 	{
@@ -239,7 +239,7 @@ public partial class EnemyTests
 	}
 
 
-	// Job 27: jt. Child 0 the skeleton with its eight body colliders (SetPropaty, which the attack turns into
+	// jt. Child 0 the skeleton with its eight body colliders (SetPropaty, which the attack turns into
 	// "enemyBody"), child 1 the model; it stands still and strikes with its glowing body.
 	[Fact]
 	public void JtGuardsUntilItGlowsInItsStrikeThenDiesToOneSlashAndIsRemovedOnLeavingTheArea()
@@ -293,7 +293,7 @@ public partial class EnemyTests
 		Assert.Empty(log);
 	}
 
-	// Job 30: ks, the umbrella ghost: child 0 the umbrella with its weapon and body colliders, 1 the model,
+	// ks, the umbrella ghost: child 0 the umbrella with its weapon and body colliders, 1 the model,
 	// 2 the shadow. The player stands on the entrance floor "seman", whose name is shorter than the floor
 	// names the footstep check cuts up (ksControl.cs:417).
 	[Fact]

@@ -7,7 +7,7 @@ using Xunit;
 // The enemy families kt, mk, nr, kk, ko/ko2 and the simple chaser; the shared builders are in EnemyTests.cs.
 public partial class EnemyTests
 {
-	// Job 31: kt, the flying one. Child 0 is KT (its animator and ktAnimEnd): the bones, the body, the model, the
+	// kt, the flying one. Child 0 is KT (its animator and ktAnimEnd): the bones, the body, the model, the
 	// clogs, the robe, the body collider with the beak collider and the sound, the shadow. It hovers 3 above the
 	// player, turns to face them in the 3.6-5 band and pecks.
 	[Fact]
@@ -65,7 +65,7 @@ public partial class EnemyTests
 		En.Area("Dou_01"); En.Area("Dou_02");
 	}
 
-	// Job 31: a kt killed while it turns back from the player (state 2, its return to idle still pending) stays dead.
+	// A kt killed while it turns back from the player (state 2, its return to idle still pending) stays dead.
 	[Fact]
 	public void KtKilledWhileTurningBackStaysDead()
 	{
@@ -89,7 +89,7 @@ public partial class EnemyTests
 		Assert.Empty(log);
 	}
 
-	// Job 32: mk, the eyes in the wall. Children 0-4: the body collider, the wall model, the eye (with its gaze
+	// mk, the eyes in the wall. Children 0-4: the body collider, the wall model, the eye (with its gaze
 	// collider), the shadow, the point it looks down from. It only stares out on the player's own floor.
 	[Fact]
 	public void MkGuardsThenStaresOnThePlayersFloorDiesToOneSlashMidStareAndIsRemovedOnLeavingTheArea()
@@ -141,7 +141,7 @@ public partial class EnemyTests
 		Assert.Empty(log);
 	}
 
-	// Job 33: nr, the wall. Children 0-5: the bones, the model, the body collider (with the weak point under it),
+	// nr, the wall. Children 0-5: the bones, the model, the body collider (with the weak point under it),
 	// the shadow; it brings two rolling balls (kabedama, kbdmAnimEnd on their model) and two graves (boxA).
 	// After the bridge is broken it attacks by sending a ball; a slash knocks it down, a hit on its weak point
 	// then kills it.
@@ -196,7 +196,7 @@ public partial class EnemyTests
 		Assert.Empty(log);
 	}
 
-	// Job 28: kk, the skeleton in the tap. The scene holds it (kk: the summoning animation; KK: its animator, the
+	// kk, the skeleton in the tap. The scene holds it (kk: the summoning animation; KK: its animator, the
 	// two meshes and the body collider); CheckON asks kk_Judge when a tap is examined and jaguchi_hineru with the
 	// answer.
 	[Fact]
@@ -247,7 +247,7 @@ public partial class EnemyTests
 		En.Floor("IN_yk2F04", new Vector3(100, 4, 0));
 	}
 
-	// Job 29: ko killed while it fades in stays dead: it does not go on to show and fade with the player's look.
+	// ko killed while it fades in stays dead: it does not go on to show and fade with the player's look.
 	[Fact]
 	public void KoKilledWhileFadingInStaysDead()
 	{
@@ -265,7 +265,7 @@ public partial class EnemyTests
 		Assert.Empty(log);
 	}
 
-	// Job 29: ko and ko2, the shadow women. ko (3F) shows when the player on IN_yk3F looks north and fades when
+	// ko and ko2, the shadow women. ko (3F) shows when the player on IN_yk3F looks north and fades when
 	// they look away; ko2 (2F) shows in the hanging scroll when the player on IN_yk2F04 steps back from it, and
 	// the scroll's collider (kkjkCollide) takes the hits. Each: children 0-3, kageOnna/root/col_ko the body.
 	[Fact]
@@ -309,7 +309,7 @@ public partial class EnemyTests
 		Assert.Empty(log);
 	}
 
-	// Job 34: the simple chaser (EnemyMove), its trigger (EnemyCollide) and the visibility flag (CamInOut).
+	// The simple chaser (EnemyMove), its trigger (EnemyCollide) and the visibility flag (CamInOut).
 	[Fact]
 	public void SimpleEnemyChasesThePlayerButHoldsDuringAFadeLogsASlashAndKnowsWhenItIsSeen()
 	{

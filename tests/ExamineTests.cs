@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using Xunit.Abstractions;
 
-/// <summary>Jobs 11, 12 and 17: examining an object, the message window, the choices and the panels.</summary>
+/// <summary>Examining an object, the message window, the choices and the panels.</summary>
 public class ExamineTests
 {
 	readonly ITestOutputHelper output;
@@ -50,7 +50,7 @@ public class ExamineTests
 		Pad.Release(action); Engine.Step();
 	}
 
-	// Job 11: CheckObject on an "obj" the player can reach turns the player to it and types its description.
+	// CheckObject on an "obj" the player can reach turns the player to it and types its description.
 	[Fact]
 	public void CheckingAnObjectTurnsThePlayerAndTypesItsDescription()
 	{
@@ -92,7 +92,7 @@ public class ExamineTests
 	static bool IsLit(string button) { return GameObject.Find(button).GetComponent<Button>().colors.normalColor == Lit; }
 	static float Height(string button) { return GameObject.Find(button).transform.localPosition.y; }
 
-	// Job 12: a question line raises Yes/No with Yes lit; the pad moves the choice, the pointer lights what it is over
+	// A question line raises Yes/No with Yes lit; the pad moves the choice, the pointer lights what it is over
 	// and holds the pad off, and the confirm sends the choice to CheckON.YesNo (No on an item: nothing is taken).
 	[Fact]
 	public void QuestionRaisesYesNoThatThePadAndPointerChooseAndConfirm()
@@ -163,7 +163,7 @@ public class ExamineTests
 		Engine.RunSeconds(0.2f);
 	}
 
-	// Job 12 by mouse: a click on a choice button does what the pad's confirm does for it. No on the safe's question
+	// By mouse: a click on a choice button does what the pad's confirm does for it. No on the safe's question
 	// leaves it shut; Yes raises the digit row, and the code 9-2-5-4 clicked on it opens the safe.
 	[Fact]
 	public void ClickingTheButtonsAnswersAndEntersTheSafesCode()
@@ -195,7 +195,7 @@ public class ExamineTests
 		Assert.Empty(errors);
 	}
 
-	// Job 16, the safe: Yes turns the dial; the code 9-2-5-4 entered on the digit row by pad opens it, the
+	// The safe: Yes turns the dial; the code 9-2-5-4 entered on the digit row by pad opens it, the
 	// lacquerware inside is taken, and the diary opens in the book reader, whose forward button turns its pages.
 	[Fact]
 	public void TheSafeOpensTo9254AndGivesTheLacquerwareAndTheDiary()
@@ -253,7 +253,7 @@ public class ExamineTests
 		Assert.Empty(errors);
 	}
 
-	// Job 16, tea: Yes on a cup fades out, and the drink heals the red bar by 26 through Param; the cup is gone after.
+	// Tea: Yes on a cup fades out, and the drink heals the red bar by 26 through Param; the cup is gone after.
 	[Fact]
 	public void DrinkingTeaHealsTheRedBar()
 	{
@@ -285,7 +285,7 @@ public class ExamineTests
 		Assert.Empty(errors);
 	}
 
-	// Job 17: a manual shown through CheckON.otherhyouji (as the tutorial does) raises the lit Close button a second
+	// A manual shown through CheckON.otherhyouji (as the tutorial does) raises the lit Close button a second
 	// later; Close by pad hides the manual and shows its follow-up hint.
 	[Fact]
 	public void AManualClosesByPadAndLeavesItsHint()

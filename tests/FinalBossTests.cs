@@ -175,7 +175,7 @@ public class FinalBossTests : LoggedTests
 		for (int i = 0; i < 5; i++) HitHead(0.75f);
 	}
 
-	// Job 38 (a): with Battle_Boss3 the shrine opens on the final boss's intro (LastBossIN, lines from Book_LastBossIN);
+	// With Battle_Boss3 the shrine opens on the final boss's intro (LastBossIN, lines from Book_LastBossIN);
 	// its end raises the boss bar; the boss attacks in rounds driven by its timeline boxes (boxAnimEnd), and once its
 	// HP is low only a flash-attack round lets the last hit kill it, which hands over to the escape.
 	[Fact]
@@ -227,7 +227,7 @@ public class FinalBossTests : LoggedTests
 		finally { DumpLog(); }
 	}
 
-	// Job 38 (b): the boss's death hands over to the escape (escape.RTEV_escape1 with the flash attack's side): lines from
+	// The boss's death hands over to the escape (escape.RTEV_escape1 with the flash attack's side): lines from
 	// Book_escape, rubble particles (PTparaL), then the chase: the start wall sets the pursuer going (escapeCamAE relays
 	// the camera's events), its speed follows the player's distance, and the shrine's exit leads through Scene_Non to
 	// the dawn scene of the ending.
@@ -333,7 +333,7 @@ public class FinalBossTests : LoggedTests
 
 	static string Shown => GameObject.Find("Canvas1/otherPanel").GetComponent<RawImage>().texture?.name;
 
-	// Job 38 (c): the ending in the dawn scene (Ending, lines from Book_Ending): the serpent's eyes go dark (mzEDrend), the
+	// The ending in the dawn scene (Ending, lines from Book_Ending): the serpent's eyes go dark (mzEDrend), the
 	// staff roll and the flashback images follow, then the END mark, the closing image and one achievement by the
 	// run's flags (acv08 with neither NSC_Out/NDC_Out nor soutaiIDOU; acv05 with NSC_Out and soutaiIDOU), and the Back
 	// button, which leads back to the title.
@@ -458,7 +458,7 @@ public class FinalBossTests : LoggedTests
 		Assert.Equal("BGM_galaxy1", GameObject.Find("BGM_Introer").GetComponent<AudioSource>().clip.name);
 	}
 
-	// Job 36 (return): in the shrine, the mirror lighting the first jewel socket brings uo back (iroiroDou → ushioniRev):
+	// The return: in the shrine, the mirror lighting the first jewel socket brings uo back (iroiroDou → ushioniRev):
 	// the fight flag is set, uo is spawned again by its set and shown, and the cutscene's end raises the boss bar.
 	[Fact]
 	public void UoReturnsWhenTheFirstJewelIsLit()
@@ -489,7 +489,7 @@ public class FinalBossTests : LoggedTests
 		finally { DumpLog(); }
 	}
 
-	// Job 37 (return): arriving in the shrine with Battle_Boss2 (from the lid, EVcamfrag 86) starts sk's return
+	// The return: arriving in the shrine with Battle_Boss2 (from the lid, EVcamfrag 86) starts sk's return
 	// (suikoRev.Start): sk is spawned by its set and shown, its splash events run, and the end raises the boss bar.
 	[Fact]
 	public void SkReturnsWhenTheShrineOpensOnTheFight()

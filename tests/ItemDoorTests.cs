@@ -5,7 +5,7 @@ using Xunit;
 using Xunit.Abstractions;
 using static ExamineTests;
 
-/// <summary>Jobs 13, 14 and 15: taking items, using them, and doors to other rooms and scenes.</summary>
+/// <summary>Taking items, using them, and doors to other rooms and scenes.</summary>
 public class ItemDoorTests
 {
 	readonly ITestOutputHelper output;
@@ -55,7 +55,7 @@ public class ItemDoorTests
 			"百草丸/Recovery medicine./百草丸/百草丸", "kusuri_use");
 	}
 
-	// Job 13: Yes on an item takes it into the first inventory slot, sets its flag, and hovering its icon shows
+	// Yes on an item takes it into the first inventory slot, sets its flag, and hovering its icon shows
 	// its description in the player's language.
 	[Fact]
 	public void YesOnAnItemTakesItIntoTheInventoryAndItsIconTellsWhatItIs()
@@ -84,7 +84,7 @@ public class ItemDoorTests
 		Assert.Empty(errors);
 	}
 
-	// Job 14: clicking an icon asks "Use this item?"; Use on the medicine heals the red bar through Param.
+	// Clicking an icon asks "Use this item?"; Use on the medicine heals the red bar through Param.
 	[Fact]
 	public void UsingTheMedicineRaisesTheRedBar()
 	{
@@ -108,7 +108,7 @@ public class ItemDoorTests
 		Assert.Empty(errors);
 	}
 
-	// Job 14, the wooden tablet: used on the earthen floor it records the journey (SaveLoad.kiroku writes the save).
+	// The wooden tablet: used on the earthen floor it records the journey (SaveLoad.kiroku writes the save).
 	[Fact]
 	public void UsingTheWoodenTabletOnTheEarthenFloorSaves()
 	{
@@ -155,7 +155,7 @@ public class ItemDoorTests
 		floor.transform.localScale = new Vector3(6, 1, 6);
 	}
 
-	// Job 15: Yes on a door fades out, fades the music, runs the door's basyoIdou handler (its SetPropaty.kouka) with
+	// Yes on a door fades out, fades the music, runs the door's basyoIdou handler (its SetPropaty.kouka) with
 	// its sound, loads Scene_Non, which routes by EVcamfrag to the next scene, where PCsetUp places the player at
 	// the matching door with its name card and worldFadeIN covers the scene in black.
 	[Fact]

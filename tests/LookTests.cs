@@ -4,8 +4,8 @@ using UnityEngine.PostProcessing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 19 (screen fades) and job 21 (looks and effects: pixel filter, post-processing, toon, shadows,
-/// billboards, particles, UV scrolls, material resets).</summary>
+/// <summary>Screen fades, and looks and effects: pixel filter, post-processing, toon, shadows, billboards, particles,
+/// UV scrolls, material resets.</summary>
 public class LookTests
 {
 	static GlobalSet Global => GameObject.Find("Global_Null").GetComponent<GlobalSet>();
@@ -22,7 +22,7 @@ public class LookTests
 
 	static Material Shared(GameObject go) { return go.GetComponent<Renderer>().sharedMaterial; }
 
-	// Job 19: worldFadeIN covers a new scene in black and fades it in; Fade fades fadePanel (after its sound ends)
+	// worldFadeIN covers a new scene in black and fades it in; Fade fades fadePanel (after its sound ends)
 	// and fadePanel_L in or out to black or white over fixed steps.
 	[Fact]
 	public void NewSceneFadesInAndThePanelsFadeOverFixedSteps()

@@ -5,8 +5,8 @@ using Xunit;
 using static ExamineTests;
 using static ItemDoorTests;
 
-/// <summary>Job 16 (object effects through Obj_kouka and their mechanisms), the item uses of job 14 not covered in
-/// ItemDoorTests, and the refusals of jobs 11 and 13.</summary>
+/// <summary>Object effects through Obj_kouka and their mechanisms, the item uses not covered in ItemDoorTests, and
+/// the refusals of examining and taking.</summary>
 public class ObjectEffectTests
 {
 	static readonly Vector3 Near = new Vector3(0.8f, 0.5f, 0.5f);
@@ -20,7 +20,7 @@ public class ObjectEffectTests
 		return loaded;
 	}
 
-	// Job 16, the clocks: examining a clock fades to its dial with the hands at its stored reading and raises the
+	// The clocks: examining a clock fades to its dial with the hands at its stored reading and raises the
 	// hand buttons; each forward press turns the hands five minutes and stores the reading in clockList, and the
 	// press that sets the last of the three clocks right leaves through Scene_Non with the solved code 25.
 	[Fact]
@@ -74,7 +74,7 @@ public class ObjectEffectTests
 		return Animated("camTempLegacy").AddComponent<T>();
 	}
 
-	// Job 16, the storeroom lever: Yes on the lever in the lit main hall pulls it and leaves through Scene_Non for the
+	// The storeroom lever: Yes on the lever in the lit main hall pulls it and leaves through Scene_Non for the
 	// grounds, where kisaka plays the storeroom opening (the doors ride the opening rig); its fade-out event swaps the
 	// lever flag for kisaka_Opened, readies the boss and leaves through Scene_Non again with code 17.
 	[Fact]
@@ -154,7 +154,7 @@ public class ObjectEffectTests
 		En.World<dbSet>(world, "db_prfb", db);
 	}
 
-	// Job 16, the pump and the wedge: Yes on the turned pump fades out and hands over to kusabiOpen, which hides the
+	// The pump and the wedge: Yes on the turned pump fades out and hands over to kusabiOpen, which hides the
 	// player behind its cutscene double, works the pump and pulls the wedge; at the cutscene's end event the player
 	// stands by the pump again, the classroom door is gone and its countdown starts (2Fb_Counting, the count sound,
 	// boxK's opening animation) with the music paused.
@@ -206,7 +206,7 @@ public class ObjectEffectTests
 		Assert.Equal(0, Global.EVcamfrag);
 		Assert.Empty(errors);
 	}
-	// Job 16, the pulley: Yes on the rope fades out and hands over to kasshaRoll, which waits until its clips are
+	// The pulley: Yes on the rope fades out and hands over to kasshaRoll, which waits until its clips are
 	// attached and then turns the pulley, lowers the hidden stairs and plays the pulley sound; its end event records
 	// kaidan2_Down, lets the rope go and leaves through Scene_Non with code 82.
 	[Fact]
@@ -248,7 +248,7 @@ public class ObjectEffectTests
 		Assert.Equal(new[] { "Scene_Non" }, loaded);
 		Assert.Empty(errors);
 	}
-	// Job 16, the gondola: Yes on a gondola, asked only from its landing floor, boards it in the dark: the player
+	// The gondola: Yes on a gondola, asked only from its landing floor, boards it in the dark: the player
 	// stands on the gondola's floor and rides along as its child, both gondolas stop offering the ride, the landing
 	// opens for getting off, the follow camera tightens and the ride's sound loops.
 	[Fact]
@@ -297,7 +297,7 @@ public class ObjectEffectTests
 		Assert.Equal(0, Global.EVcamfrag);
 		Assert.Empty(errors);
 	}
-	// Job 16, the ladder carry: entering a room while carrying the ladder (hashigo_Katsugi), hsgSetUp attaches the
+	// The ladder carry: entering a room while carrying the ladder (hashigo_Katsugi), hsgSetUp attaches the
 	// carried ladder to the player's pose and, while nothing else runs, sets the ladder's pose from the walk input.
 	[Fact]
 	public void TheCarriedLadderFollowsThePlayerAndTheWalk()
@@ -326,7 +326,7 @@ public class ObjectEffectTests
 		Assert.Equal(10, pose.GetInteger("hsg_Now"));
 		Assert.Empty(errors);
 	}
-	// Job 14, a key: used away from its door it is refused and kept; used within reach of the door it unlocks it
+	// A key: used away from its door it is refused and kept; used within reach of the door it unlocks it
 	// (the door goes, 1F_Opened, the unlock sound), and once the line is read the screen fades, the key leaves the
 	// inventory and the door's basyoIdou handler takes the player through Scene_Non.
 	[Fact]
@@ -373,7 +373,7 @@ public class ObjectEffectTests
 		Assert.Empty(errors);
 	}
 
-	// Job 11, refusals: in the dark main hall nothing can be examined; in the light, an object out of reach or too far
+	// Refusals: in the dark main hall nothing can be examined; in the light, an object out of reach or too far
 	// off says so instead of its description; while an event runs CheckObject shows nothing.
 	[Fact]
 	public void ChecksAreRefusedInTheDarkOutOfReachAndWhileBusy()
@@ -409,7 +409,7 @@ public class ObjectEffectTests
 
 		Assert.Empty(errors);
 	}
-	// Job 13, the inventory limit: with eight items held (the window's eight slots), Yes on a ninth refuses it; it is
+	// The inventory limit: with eight items held (the window's eight slots), Yes on a ninth refuses it; it is
 	// not taken and stays where it is.
 	[Fact]
 	public void ANinthItemIsRefused()

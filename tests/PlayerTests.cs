@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 6-10: the player's body in the forest (PCmove, PCmotion, PCcollide, Param, syukan, bukiChange, wheelChange).</summary>
+/// <summary>The player's body in the forest (PCmove, PCmotion, PCcollide, Param, syukan, bukiChange, wheelChange).</summary>
 public class PlayerTests : IDisposable
 {
 	readonly List<string> log = new List<string>();
@@ -48,7 +48,7 @@ public class PlayerTests : IDisposable
 	static void Plays(string state) { PC.GetComponent<Animator>().Play(state); }
 	static int NowKey => PC.GetComponent<Animator>().GetInteger("nowKey");
 
-	// Job 6: tank controls walk, run, back and turn; the footstep clip follows the state and the floor under the
+	// Tank controls walk, run, back and turn; the footstep clip follows the state and the floor under the
 	// player (Physics.Raycast + SetPropaty); walking off onto "tani" falls into game over.
 	[Fact]
 	public void WalkRunBackTurnWithFootstepsByFloorAndDeadlyFall()
@@ -121,7 +121,7 @@ public class PlayerTests : IDisposable
 		Assert.Empty(log);
 	}
 
-	// Job 7: standing still past the idle time (10-16 s) fidgets once; releasing Run/Turn while pulling back turns 180°.
+	// Standing still past the idle time (10-16 s) fidgets once; releasing Run/Turn while pulling back turns 180°.
 	[Fact]
 	public void IdleFidgetAfterIdleTimeAndQuickTurn()
 	{
@@ -155,7 +155,7 @@ public class PlayerTests : IDisposable
 	static void Tap(string action) { Pad.Press(action); Engine.Step(); Pad.Release(action); Engine.Step(); }
 	static float BarX(string bar) => GameObject.Find(bar).transform.localScale.x;
 
-	// Job 8: Attack with each weapon; the bomb costs the green bar and is refused below its threshold, the mirror
+	// Attack with each weapon; the bomb costs the green bar and is refused below its threshold, the mirror
 	// drains it while held; the weapon changes by its button, by a click on the HUD icon and by the wheel.
 	[Fact]
 	public void WeaponsSlashBombMirrorAndSwitching()
@@ -235,7 +235,7 @@ public class PlayerTests : IDisposable
 	static Collider EnemyWeapon() { return Scenes.Prop("colat_gk", null, "enemy", "gk").GetComponent<Collider>(); }
 	static Color BodyColor => PC.transform.GetChild(1).GetComponent<Renderer>().sharedMaterial.GetColor("_Color");
 
-	// Job 9: an enemy weapon in the player's trigger: guarding (holding back) raises the green bar; otherwise the
+	// An enemy weapon in the player's trigger: guarding (holding back) raises the green bar; otherwise the
 	// red bar drops with a flash and, once after the tutorial, the damage manual; at 0 the player dies and the
 	// game-over screen comes in the player's language.
 	[Fact]
@@ -302,7 +302,7 @@ public class PlayerTests : IDisposable
 		Assert.Empty(log);
 	}
 
-	// Job 10: while FirstPersonViewing is held where syukan_OK allows it, cam_syukan is the camera, the body is
+	// While FirstPersonViewing is held where syukan_OK allows it, cam_syukan is the camera, the body is
 	// hidden and the mouse turns the view; on release the view and the body come back. Without syukan_OK nothing.
 	[Fact]
 	public void FirstPersonLookWhereAllowed()

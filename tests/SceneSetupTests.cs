@@ -122,7 +122,7 @@ public class SceneSetupTests
 		SceneKit.World<iroiroMori>("Mori_World");
 	}
 
-	// Job 22: iroiroMori builds the forest from the flags (tutorial wall, plank, medicine, broken bridge) and moves
+	// iroiroMori builds the forest from the flags (tutorial wall, plank, medicine, broken bridge) and moves
 	// the area lights to the floor the player stands on.
 	[Fact]
 	public void ForestSetsUpFromFlagsAndMovesLightsWithTheFloor()
@@ -152,7 +152,7 @@ public class SceneSetupTests
 		SceneKit.World<iroiroOut>("Out_World", n => n == "mon_temp" ? SceneKit.Prefab(n, "monL_temp", "monR_temp") : null);
 	}
 
-	// Job 22: iroiroOut builds the grounds from the flags (gate, screen doors, pump) and keeps the lights and the
+	// iroiroOut builds the grounds from the flags (gate, screen doors, pump) and keeps the lights and the
 	// distant view with the player.
 	[Fact]
 	public void GroundsSetUpFromFlagsAndFollowThePlayer()
@@ -184,7 +184,7 @@ public class SceneSetupTests
 		SceneKit.World<iroiroIN>("IN_World", n => n == "sora" ? SceneKit.Prefab(n, "kumo", "kumo01", "enkei") : null);
 	}
 
-	// Job 22: iroiroIN builds the house from the flags (keys, doors, hand candle, save point) and moves the room
+	// iroiroIN builds the house from the flags (keys, doors, hand candle, save point) and moves the room
 	// lights with the player.
 	[Fact]
 	public void HouseSetsUpFromFlagsAndLightsTheRoom()
@@ -214,7 +214,7 @@ public class SceneSetupTests
 		SceneKit.World<iroiroHnr>("Hnr_World");
 	}
 
-	// Job 22: iroiroHnr lights the storeroom or leaves it dark by whether the hand candle was used, and keeps the
+	// iroiroHnr lights the storeroom or leaves it dark by whether the hand candle was used, and keeps the
 	// event light at rest.
 	[Fact]
 	public void StoreroomIsLitOnlyOnceTheCandleIsUsed()
@@ -263,7 +263,7 @@ public class SceneSetupTests
 		});
 	}
 
-	// Job 22: iroiroDou restores the lit jewels from the flags; the last socket hit by the mirror (gyokuCollide)
+	// iroiroDou restores the lit jewels from the flags; the last socket hit by the mirror (gyokuCollide)
 	// opens the rock door, and with the door opened before it stands open at once.
 	[Fact]
 	public void JewelSocketsOpenTheRockDoor()
@@ -293,7 +293,7 @@ public class SceneSetupTests
 		Assert.True(SceneKit.Exists("kabe_fusagimae") && !SceneKit.Exists("kabe_iwatomae"));
 	}
 
-	// Job 22: iroiroNon, the loading step, opens the scene that EVcamfrag names.
+	// iroiroNon, the loading step, opens the scene that EVcamfrag names.
 	[Fact]
 	public void LoadingStepOpensTheSceneOfTheEventNumber()
 	{

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 18: two-part music, fades and stop; event jingles; event sounds; ambience by the player's position.</summary>
+/// <summary>Two-part music, fades and stop; event jingles; event sounds; ambience by the player's position.</summary>
 public class SoundTests
 {
 	static AudioSource Source(string name) { return GameObject.Find(name).GetComponent<AudioSource>(); }

@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1-4 and 42: the title, New Game, Continue from a save, the language buttons and Back to the title.
+// The title, New Game, Continue from a save, the language buttons and Back to the title.
 public class TitleTests : IDisposable
 {
 	readonly List<string> errors = new List<string>();
@@ -82,7 +82,7 @@ public class TitleTests : IDisposable
 		return GameObject.Find("cam_Main").GetComponent<Camera>().WorldToScreenPoint(GameObject.Find(name).transform.position);
 	}
 
-	// Job 1: GlobalSet.Start and iroiroTitle.Start on a first run without Steam and without a saved language.
+	// GlobalSet.Start and iroiroTitle.Start on a first run without Steam and without a saved language.
 	[Fact]
 	public void TitleStartsFreshWithFullBarsInEnglishAndFadesInItsButtons()
 	{
@@ -110,7 +110,7 @@ public class TitleTests : IDisposable
 		Assert.Empty(errors);
 	}
 
-	// Job 2: the mouse over the 3D Start button and CheckObject.
+	// The mouse over the 3D Start button and CheckObject.
 	[Fact]
 	public void NewGameFromTheTitleLoadsTheForestWithAFreshState()
 	{
@@ -132,7 +132,7 @@ public class TitleTests : IDisposable
 		Assert.Empty(errors);
 	}
 
-	// Jobs 3 and 42: SaveLoad.kiroku in a game scene, then Continue on the title of a later run.
+	// SaveLoad.kiroku in a game scene, then Continue on the title of a later run.
 	[Fact]
 	public void ContinueRestoresTheSavedBarsFlagsItemsClocksAndScene()
 	{
@@ -164,7 +164,7 @@ public class TitleTests : IDisposable
 		Assert.Equal(new[] { "SendMessage jingiIcon_Blend has no receiver!" }, errors);
 	}
 
-	// Job 3, the other ends: no save at all, and a save in Scene_IN, where only the two save spots count.
+	// The other ends: no save at all, and a save in Scene_IN, where only the two save spots count.
 	[Fact]
 	public void ContinueWithoutASaveStaysOnTheTitleAndSceneInSavesOnlyAtItsSpots()
 	{
@@ -198,7 +198,7 @@ public class TitleTests : IDisposable
 		Assert.Equal("Scene_IN", SceneManager.GetActiveScene().name);
 	}
 
-	// Job 4: the language buttons on the title; a saved choice outranks Steam and outlives a title reload.
+	// The language buttons on the title; a saved choice outranks Steam and outlives a title reload.
 	[Fact]
 	public void LanguageButtonsRelocaliseAndTheChoiceOutlivesATitleReload()
 	{
@@ -227,7 +227,7 @@ public class TitleTests : IDisposable
 		Assert.Empty(errors);
 	}
 
-	// Job 4: Back to the title from the game over screen (the 3D Back button under the GUI camera).
+	// Back to the title from the game over screen (the 3D Back button under the GUI camera).
 	[Fact]
 	public void BackToTheTitleTearsDownThePersistentSetAndLoadsTheTitle()
 	{

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 41: the training in the forest. Tutorial sits on camTempLegacy with its prefabs as the Inspector holds them
+/// The training in the forest. Tutorial sits on camTempLegacy with its prefabs as the Inspector holds them
 /// (the mentor with its rendered parts, the three spinning targets, their particles, the talk camera's pivot); the
 /// scene holds the fourth target mato_4. Each target carries matoCollide, which physics reaches by OnTriggerEnter
 /// with the weapon's collider.
@@ -90,7 +90,7 @@ public class TutorialTests
 
 	static string Line(int n) { return "Book_Tutorial LINE" + n.ToString("00") + " (en)"; }
 
-	// Job 41: once the opening is over, Tutorial.Start stages the training (English lines); the intro's camera
+	// Once the opening is over, Tutorial.Start stages the training (English lines); the intro's camera
 	// events play the mentor's talk; hits on the targets with the slash, the mirror and the bomb bring the next
 	// lessons; holding the wooden memo by the mentor brings the last manual, and closing it ends the training
 	// (Tutorial_Fixed): its flags, the memo in the inventory, on to the loading step.
@@ -150,7 +150,7 @@ public class TutorialTests
 		SceneKit.NoExceptionsFrom("matoCollide");
 	}
 
-	// Job 41: while the opening is still to play (OpeningRT) the training is not staged and the skip icon does
+	// While the opening is still to play (OpeningRT) the training is not staged and the skip icon does
 	// nothing; once it has played, the skip icon (RTskip on skipUI_Tutorial, NowPlayRT 14) ends the training at
 	// once through Tutorial_Fixed, with the damage-manual flag beside the training's own.
 	[Fact]
