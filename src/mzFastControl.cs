@@ -386,9 +386,9 @@ public class mzFastControl : MonoBehaviour
 
     public void mzFastAttack1_End()
     {
-        // During damage or death the flags are left alone, so the hit reaction decides the next
-        // state.
-        if (enActionFrag < 4)
+        // During death the flags are left alone; a barrage that ends while the boss is hit still
+        // clears them, so the next one can start.
+        if (enActionFrag < 5)
         {
             fastAttack1Frag = false;
             enActionFrag = 0;
@@ -399,7 +399,7 @@ public class mzFastControl : MonoBehaviour
                 mz_Sbom.GetComponent<SphereCollider>().enabled = false;
             }
             mz_bomb2Rend.sharedMaterial.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
-        }//ダメージじゃなかったら
+        }//死亡じゃなかったら
     }
 
     /// <summary>

@@ -180,6 +180,8 @@ public class BossTests : LoggedTests
 			Event("mz", "agoJimen");
 			Assert.True(colMz.GetComponent<Collider>().enabled);
 			Assert.True(GameObject.Find("boxB").GetComponent<Animator>().IsTriggerSet("boxBGo"));
+			Collider slash = GameObject.Find("ef_slash").GetComponent<Collider>();
+			colMz.SendMessage("OnTriggerStay", slash);
 			Event("mz", "Attack2atariDeru");
 			Assert.True(GameObject.Find("colAT_mz").GetComponent<Collider>().enabled);
 			Event("mz", "Attack2atariModoru");
@@ -188,12 +190,20 @@ public class BossTests : LoggedTests
 			Assert.True(GameObject.Find("boxD").GetComponent<Animator>().IsTriggerSet("boxDGo"));
 			Event("mz", "mzFastAttack1_ON");
 			Assert.True(GameObject.Find("mz_Sbom8").GetComponent<Collider>().enabled);
+
+			// Hit again while the bombs fall, the barrage ends as it reels: the bombs are put away and the
+			// next slam leads into a new barrage.
+			Engine.RunSeconds(0.7f);
+			colMz.SendMessage("OnTriggerStay", slash);
 			Event("boxD", "boxDafter_Rev");
 			Assert.False(GameObject.Find("mz_Sbom8").GetComponent<Collider>().enabled);
-			Engine.Step();
-			for (int i = 0; i < 5; i++)
+			mzAnimator.ResetTrigger("mzFastGoAttack1");
+			Engine.RunSeconds(0.7f);
+			Event("mz", "mzFastAttack2_End");
+			Assert.True(mzAnimator.IsTriggerSet("mzFastGoAttack1"));
+			for (int i = 0; i < 3; i++)
 			{
-				colMz.SendMessage("OnTriggerStay", GameObject.Find("ef_slash").GetComponent<Collider>());
+				colMz.SendMessage("OnTriggerStay", slash);
 				Engine.RunSeconds(0.7f);
 			}
 			Assert.Equal(1f / 6, bar.localScale.x, 3);
